@@ -49,8 +49,8 @@ public class menu : MonoBehaviour {
 		count+=1;
 		}
 	
-		// Runs every frame and forces Time.timeScale from pause, so any timeScale set elsewhere
-		// (the fast-forward value of 2) lasts only until the next Update.
+		// Runs every frame and sets Time.timeScale from pause and speed: 0 while paused, else 2
+		// while fast-forward is on and 1 when it is off.
 		suns other = (suns)sun.GetComponent(typeof(suns));
 		
 		// pause is mirrored into the suns component's ma field, so that component can follow the
@@ -61,7 +61,7 @@ public class menu : MonoBehaviour {
 		}else
 		{
 		other.ma=0;
-		Time.timeScale=1;
+		Time.timeScale=speed==1?2:1;
 		}
 	}	
 	
