@@ -73,13 +73,14 @@ public abstract class Play : IDisposable
     }
 
     // Stops the spawners so that only the bodies a test places take part.
-    protected static void Quiet()
+    protected void Quiet()
     {
         for (int i = 1; i <= 4; i++) Find<spawnscript>("spawn" + i).spawning = 0;
         foreach (planetbehave p in Bodies("planet")) UnityEngine.Object.Destroy(p.gameObject);
+        Do("frames 1");
     }
 
-    // A copy of the asteroid template, as the spawners make one, after its first frame.
+    // A copy of the asteroid template, as the spawners make one, after its first frames.
     protected planetbehave Body(float x, float z, int sizes)
     {
         var rock = Find<spawnscript>("spawn1").rock;
@@ -87,6 +88,7 @@ public abstract class Play : IDisposable
         Do("frames 1");
         var p = t.GetComponent<planetbehave>();
         p.sizes = sizes;
+        Do("frames 1");
         return p;
     }
 
@@ -99,6 +101,16 @@ public abstract class Play : IDisposable
         p.intel = intel;
         Do("frames 1");
         return p;
+    }
+
+    // Bodies not under the well do not move: keeps a test's bodies where it put them.
+    protected static void Pin(planetbehave p) { p.distort = null; }
+
+    // In selector mode: a finger held on the body picks it; a tap in empty space then moves the last
+    // touch point off it, and the pauses keep the taps from counting as a double tap.
+    protected void Select(planetbehave p)
+    {
+        Do("hold " + At(p.transform.position), "frames 2", "lift", "frames 10", "tap 790 70", "frames 10");
     }
 
     // Screen pixels (top-left origin) of a world point, as the camera sees it.
