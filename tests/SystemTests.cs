@@ -124,7 +124,7 @@ public class SystemTests : Play
     }
 
     [Fact]
-    public void BodiesOrbitTheNearestSunAndDuplicateNamesGetDigits()
+    public void BodiesOrbitTheNearestSunFollowTheWellAndDuplicateNamesGetDigits()
     {
         NewSystem();
         Quiet();
@@ -139,6 +139,12 @@ public class SystemTests : Play
         sun.binary = 1;
         Do("frames 130");
         Assert.Same(sun.sun2, body.sun);
+
+        planetbehave pulled = Body(-400, 300, 10);
+        Do("hold " + At(pulled.transform.position + new Vector3(0, 0, -100)), "frames 30");
+        heading = pulled.transform.rotation * Vector3.forward;
+        Assert.True(heading.z < -0.5f);
+        Do("lift");
 
         planetbehave a = Planet(-450, 0, 0), b = Planet(-450, 200, 0);
         b.pname = a.pname;
