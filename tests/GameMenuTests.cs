@@ -9,6 +9,13 @@ public class GameMenuTests : Play
 
     string SaveFile(string name) { return Path.Combine(Data, "save", name + ".txt"); }
 
+    // The line drawn under slot 2's title: whether that slot is full or empty.
+    string SlotTwoShows()
+    {
+        string[] screen = Screen().Split('\n');
+        return screen[System.Array.FindIndex(screen, l => l.Contains("\"Slot: 2\"")) + 1];
+    }
+
     [Fact]
     public void PlanetColourSavedAsTextReadsBackToTheSameColour()
     {
@@ -85,9 +92,7 @@ public class GameMenuTests : Play
         Assert.Equal(Find<suns>("sun").sunhealth + "", File.ReadAllLines(SaveFile("sun2"))[0]);
 
         Do("tap 400 260");
-        string[] screen = Screen().Split('\n');
-        int slot2 = System.Array.FindIndex(screen, l => l.Contains("\"Slot: 2\""));
-        Assert.Contains("A file exists in this slot!", screen[slot2 + 1]);
+        Assert.Contains("A file exists in this slot!", SlotTwoShows());
     }
 
     [Fact]
@@ -115,9 +120,7 @@ public class GameMenuTests : Play
 
         MainMenu();
         Do("tap 400 350", "frames 1");
-        string[] screen = Screen().Split('\n');
-        int slot2 = System.Array.FindIndex(screen, l => l.Contains("\"Slot: 2\""));
-        Assert.Contains("A file exists in this slot!", screen[slot2 + 1]);
+        Assert.Contains("A file exists in this slot!", SlotTwoShows());
         Do("tap 390 230", "frames 3");
         Assert.Equal("System", Engine.SceneName);
 
@@ -138,16 +141,13 @@ public class GameMenuTests : Play
         foreach (string f in SlotTwo.Skip(1)) File.WriteAllText(SaveFile(f), "");
         MainMenu();
         Do("tap 400 350", "frames 1");
-        string[] screen = Screen().Split('\n');
-        int slot2 = System.Array.FindIndex(screen, l => l.Contains("\"Slot: 2\""));
-        Assert.Contains("This slot is empty!", screen[slot2 + 1]);
+        Assert.Contains("This slot is empty!", SlotTwoShows());
         Do("tap 390 230", "frames 2");
         Assert.Equal("mainmenu", Engine.SceneName);
 
         File.WriteAllText(SaveFile(SlotTwo[0]), "");
         Do("frames 1");
-        screen = Screen().Split('\n');
-        Assert.Contains("A file exists in this slot!", screen[slot2 + 1]);
+        Assert.Contains("A file exists in this slot!", SlotTwoShows());
     }
 
     [Fact]
