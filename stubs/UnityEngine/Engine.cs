@@ -149,7 +149,8 @@ namespace UnityEngine
             objects.Remove(g);
         }
 
-        static bool Runs(MonoBehaviour b) { return !b.destroyed && b.gameObject.activeInHierarchy && objects.Contains(b.gameObject); }
+        // Behaviours come from scene objects only, and leaving the scene always marks them destroyed.
+        static bool Runs(MonoBehaviour b) { return !b.destroyed && b.gameObject.activeInHierarchy; }
 
         static void Each(List<MonoBehaviour> all, string method)
         {
