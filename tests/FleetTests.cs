@@ -30,6 +30,7 @@ public class FleetTests : Play
         Assert.Contains("\"Are you sure you want to gather resources?\"", Screen());
         Do("tap 400 190");
         Assert.Same(target.transform, home.colop);
+        Assert.Same(home.transform, Find<distort>("distort").selectedplanet);
 
         Do("frames 2");
         var ship = GameObject.Find("resourceship(Clone)").GetComponent<rfrigateb>();
@@ -54,6 +55,7 @@ public class FleetTests : Play
         Do("tap 400 190");
         Assert.Same(b.transform, a.pwar);
         Assert.Same(a.transform, b.pwar);
+        Assert.Same(a.transform, Find<distort>("distort").selectedplanet);
 
         Do("frames 2");
         var ships = new[] { "enemy", "friendly" }.Select(t => GameObject.FindGameObjectsWithTag(t).Single().GetComponent<wfrigate>()).ToArray();
@@ -92,14 +94,14 @@ public class FleetTests : Play
         planetbehave home = Planet(-400, 300, 6);
         Pin(home);
         Select(low);
-        Do("tap 115 450");
+        Do("tap 115 450", "frames 1");
         Assert.Contains("\"Your planet must have an intellegence level of 5 or more to do that!\"", Screen());
 
         Do("frames 100");
         Select(home);
         Do("tap 115 450", "frames 10");
         Select(clever);
-        Do("tap 400 190");
+        Do("tap 400 190", "frames 1");
         Assert.Contains("\"You cannot select this planet! It is either too intelligent or not intelligent enough!\"", Screen());
         Assert.False(home.colop);
 
@@ -107,7 +109,7 @@ public class FleetTests : Play
         Select(home);
         Do("tap 165 450", "frames 10");
         Select(low);
-        Do("tap 400 190");
+        Do("tap 400 190", "frames 1");
         string screen = Screen();
         Assert.Contains("\"The planet you want to go at war with isn't intellegent enough!\"", screen);
         Assert.Contains("Are you sure you want to go to war", screen);

@@ -36,7 +36,7 @@ public class GameMenuTests : Play
     {
         NewSystem();
         var audio = Find<AudioSource>("Main Camera");
-        Do("tap 620 450");
+        Do("tap 620 450", "frames 1");
         Assert.False(audio.isPlaying);
         Assert.Contains("button musicon", Screen());
         Do("tap 620 450");
@@ -56,7 +56,7 @@ public class GameMenuTests : Play
         Do("frames 60");
         Assert.Equal(time + 2, Time.time, 3);
 
-        Do("tap 560 450");
+        Do("tap 560 450", "frames 1");
         Assert.Contains("texture backgroundt", Screen());
         int years = sun.years;
         time = Time.time;
@@ -84,14 +84,14 @@ public class GameMenuTests : Play
     public void SavingWritesTheChosenSlotsSevenFiles()
     {
         NewSystem();
-        Do("tap 560 450", "tap 400 260");
+        Do("tap 560 450", "tap 400 260", "frames 1");
         Assert.Equal(3, Screen().Split('\n').Count(l => l.Contains("This slot is empty!")));
         Do("tap 390 230", "tap 400 190", "frames 1");
         Assert.All(SlotTwo, f => Assert.True(File.Exists(SaveFile(f)), f));
         Assert.False(File.Exists(SaveFile("sun")));
         Assert.Equal(Find<suns>("sun").sunhealth + "", File.ReadAllLines(SaveFile("sun2"))[0]);
 
-        Do("tap 400 260");
+        Do("tap 400 260", "frames 1");
         Assert.Contains("A file exists in this slot!", SlotTwoShows());
     }
 

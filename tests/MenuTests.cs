@@ -82,10 +82,10 @@ public class MenuTests : Play
         Assert.Contains("texture arrowright at 527,330 44x40 faded", screen);
         Assert.Contains("texture arrowright at 527,270 44x40\n", screen.Replace("\r", ""));
 
-        Do("hold 400 440");
+        Do("tap 400 440");
         Assert.Equal(new[] { "2", "", "1", "", "1", "", "1" },
             File.ReadAllText(Path.Combine(Data, "savetemp/menus.txt")).Split('\n').Take(7));
-        Do("lift", "frames 1");
+        Do("frames 1");
         Assert.Equal("System", Engine.SceneName);
         var sun = Find<suns>("sun");
         Assert.True(sun.sun14f.active && !sun.sun12f.active && !sun.sun13f.active);
@@ -110,7 +110,7 @@ public class MenuTests : Play
     {
         MainMenu();
         Assert.Contains("audio playing", Objects("Untagged"));
-        Do("tap 760 450");
+        Do("tap 760 450", "frames 1");
         Assert.Contains("audio stopped", Objects("Untagged"));
         Assert.Contains("button musicon", Screen());
         Do("tap 760 450");

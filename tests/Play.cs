@@ -106,11 +106,11 @@ public abstract class Play : IDisposable
     // Bodies not under the well do not move: keeps a test's bodies where it put them.
     protected static void Pin(planetbehave p) { p.distort = null; }
 
-    // In selector mode: a finger held on the body picks it; a tap in empty space then moves the last
-    // touch point off it, and the pauses keep the taps from counting as a double tap.
+    // In selector mode: a finger held on the body picks it; the pause keeps the next tap from counting
+    // as a double tap.
     protected void Select(planetbehave p)
     {
-        Do("hold " + At(p.transform.position), "frames 2", "lift", "frames 10", "tap 790 70", "frames 10");
+        Do("hold " + At(p.transform.position), "frames 2", "lift", "frames 10");
     }
 
     // Screen pixels (top-left origin) of a world point, as the camera sees it.

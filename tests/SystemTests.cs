@@ -46,7 +46,7 @@ public class SystemTests : Play
         Do("frames " + (spawner.spawnrate + 10));
         Assert.Equal(budget, spawner.maxplanets);
 
-        Do("tap 220 450");
+        Do("tap 220 450", "frames 1");
         Assert.All(Enumerable.Range(1, 4), i => Assert.Equal(100, Find<spawnscript>("spawn" + i).maxplanets));
         Assert.Contains("\"Astroids have been reset to 100!\"", Screen());
     }
@@ -203,7 +203,7 @@ public class SystemTests : Play
     public void ErrorMessagesShowForAHundredFrames()
     {
         NewSystem();
-        Do("tap 115 450", "frames 98");
+        Do("tap 115 450", "frames 99");
         Assert.Contains("\"You must select a valid planet first!\"", Screen());
         Do("frames 1");
         Assert.DoesNotContain("You must select", Screen());

@@ -49,6 +49,7 @@ namespace UnityEngine
             Time.deltaTime = 0;
             Application.dataPath = null;
             GUI.lastTap = null;
+            GUI.pressed.Clear();
             Drawn.Clear();
         }
 
@@ -75,10 +76,12 @@ namespace UnityEngine
         {
             Input.current = touches ?? new Touch[0];
             Input.escape = escape;
-            GUI.taps.Clear();
             foreach (Touch t in Input.current)
-                if (t.phase == TouchPhase.Began) GUI.taps.Add(new Vector2(t.position.x, Screen.height - t.position.y));
-            if (GUI.taps.Count > 0) GUI.lastTap = GUI.taps[GUI.taps.Count - 1];
+                if (t.phase == TouchPhase.Began)
+                {
+                    GUI.lastTap = GUI.Point(t);
+                    GUI.pressed.Remove(t.fingerId);
+                }
             GUI.typed = typed;
             FrameCount++;
             Time.deltaTime = Time.timeScale / 60f;
@@ -102,6 +105,8 @@ namespace UnityEngine
             Drawn.Clear();
             GUI.color = Color.white;
             Each(all, "OnGUI");
+            foreach (Touch t in Input.current)
+                if (t.phase == TouchPhase.Ended) GUI.pressed.Remove(t.fingerId);
             Resume(true);
 
             foreach (Object o in pendingDestroy.ToArray()) Kill(o);
@@ -296,7 +301,8 @@ namespace UnityEngine
     // Immediate mode, origin top-left. Each call is recorded in Engine.Drawn.
     public static class GUI
     {
-        internal static readonly List<Vector2> taps = new List<Vector2>();
+        // The button that took each finger's press, by finger id.
+        internal static readonly Dictionary<int, string> pressed = new Dictionary<int, string>();
         internal static Vector2? lastTap;
         internal static string typed;
 
@@ -317,15 +323,23 @@ namespace UnityEngine
             return text;
         }
 
-        // True in the frame a finger goes down inside; the first button drawn that holds the point takes it.
+        // A finger going down takes the first button drawn under it; that button is true in the frame
+        // the same finger lifts inside it.
         static bool Press(string what, Rect position)
         {
             Record(what, position);
-            int i = taps.FindIndex(position.Contains);
-            if (i < 0) return false;
-            taps.RemoveAt(i);
-            return true;
+            string id = string.Format("{0} {1} {2} {3} {4}", what, position.x, position.y, position.width, position.height);
+            string owner;
+            foreach (Touch t in Input.current)
+            {
+                bool inside = position.Contains(Point(t));
+                if (t.phase == TouchPhase.Began && inside && !pressed.ContainsKey(t.fingerId)) pressed[t.fingerId] = id;
+                else if (t.phase == TouchPhase.Ended && inside && pressed.TryGetValue(t.fingerId, out owner) && owner == id) return true;
+            }
+            return false;
         }
+
+        internal static Vector2 Point(Touch t) { return new Vector2(t.position.x, Screen.height - t.position.y); }
 
         static string Name(Texture t) { return ReferenceEquals(t, null) ? "(none)" : t.name; }
 
