@@ -106,6 +106,9 @@ shiptext.position = self.position;
 	}
 
 
+	// A target with nothing left is dropped before mining, so it is never mined below zero.
+	if (target && (target.GetComponent("planetbehave") as planetbehave).resources <= 0)
+	target = null;
 	if (target)
 	{
 		var distance = Vector3.Distance(self.position, target.position);
@@ -123,9 +126,6 @@ shiptext.position = self.position;
 			movable2 = 1;
 	}
 
-
-	if (planetl.resources <= 0)
-	target = null;
 
 	var distance1 = Vector3.Distance(self.position, home.position);
 	if (distance1 <=50 && !target)

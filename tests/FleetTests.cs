@@ -23,6 +23,8 @@ public class FleetTests : Play
         home.life = 100000;
         home.inteltime = int.MaxValue;
         target.life = 0;
+        home.resources = 0;
+        target.resources = 100;
         Select(home);
         Do("tap 115 450", "frames 10");
         Assert.Contains("\"Select a planet to collect resources from it\"", Screen());
@@ -35,12 +37,12 @@ public class FleetTests : Play
         Do("frames 2");
         var ship = GameObject.Find("resourceship(Clone)").GetComponent<rfrigateb>();
         Assert.Same(home.transform, ship.home);
-        int stock = target.resources, before = home.resources;
-        Do("frames 300");
+        Do("frames 250");
         Assert.True(ship.resources > 0);
-        Assert.Equal(stock - ship.resources, target.resources);
+        Assert.Equal(100 - ship.resources, target.resources);
         Do("frames 1200");
-        Assert.True(home.resources > before);
+        Assert.Equal(0, target.resources);
+        Assert.True(home.resources >= 100);
     }
 
     [Fact]
