@@ -128,11 +128,12 @@ public static class Scenes
         return go.transform;
     }
 
-    static Transform Label(Transform parent, bool follows)
+    // A name label that removes itself once the object it follows is gone.
+    static Transform Label(Transform parent)
     {
         Transform label = Child(parent, "label");
         label.gameObject.AddComponent<TextMesh>();
-        if (follows) label.gameObject.AddComponent<textshit>().frigate = parent;
+        label.gameObject.AddComponent<textshit>().frigate = parent;
         return label;
     }
 
@@ -169,7 +170,7 @@ public static class Scenes
         go.AddComponent<Collider>().radius = 10;
         var w = go.AddComponent<wfrigate>();
         Textures(w);
-        w.shiptext = Label(go.transform, true);
+        w.shiptext = Label(go.transform);
         w.texture = Child(go.transform, "hull");
         w.fighter = fighter;
         w.fire = fire;
@@ -181,7 +182,7 @@ public static class Scenes
         var go = new GameObject("resourceship");
         var r = go.AddComponent<rfrigateb>();
         Textures(r);
-        r.shiptext = Label(go.transform, true);
+        r.shiptext = Label(go.transform);
         r.texture = Child(go.transform, "hull");
         return Engine.Template(go.transform);
     }
@@ -200,7 +201,7 @@ public static class Scenes
         p.ast1 = Child(t, "ast1");
         p.ast2 = Child(t, "ast2");
         p.ast3 = Child(t, "ast3");
-        p.textshits = Label(t, false);
+        p.textshits = Label(t);
         p.coloplr = Child(t, "resourceline");
         p.coloplr.gameObject.AddComponent<LineRenderer>();
         p.warplr = Child(t, "warline");

@@ -102,7 +102,7 @@ public class SystemTests : Play
     {
         NewSystem();
         Quiet();
-        planetbehave small = Planet(0, 300, 0), large = Planet(0, 400, 0);
+        planetbehave small = Planet(0, 300, 0), large = Planet(0, 400, 0), survivor = Planet(-750, 0, 0);
         large.sizes = 40;
         small.np = 0;
         Pin(small);
@@ -112,6 +112,10 @@ public class SystemTests : Play
         Do("frames 3");
         Assert.False(small);
         Assert.False(large);
+        Assert.False(small.textshits);
+        Assert.False(large.textshits);
+        Assert.True(survivor.textshits);
+        Assert.Equal(survivor.pname, survivor.textshits.GetComponent<TextMesh>().text);
         Assert.InRange(Bodies("planet").Length, 6, 11);
 
         var sun = Find<suns>("sun");
