@@ -77,11 +77,7 @@ namespace UnityEngine
             Input.current = touches ?? new Touch[0];
             Input.escape = escape;
             foreach (Touch t in Input.current)
-                if (t.phase == TouchPhase.Began)
-                {
-                    GUI.lastTap = GUI.Point(t);
-                    GUI.pressed.Remove(t.fingerId);
-                }
+                if (t.phase == TouchPhase.Began) GUI.lastTap = GUI.Point(t);
             GUI.typed = typed;
             FrameCount++;
             Time.deltaTime = Time.timeScale / 60f;
