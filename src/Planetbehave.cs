@@ -221,17 +221,18 @@ public class planetbehave : MonoBehaviour
 		{
 			ast3.active = true;
 		}
+		mtransform = transform;
 		if(loadscript == 0)
 		{
 			ptime = UnityEngine.Random.Range(100, 200);
 			rtime = UnityEngine.Random.Range(100, 300);
 			inteltime = UnityEngine.Random.Range(500, 1000);
 			resources = UnityEngine.Random.Range(5000, 6000);
-			// The orbit threshold starts 10 units beyond the spawn distance to the star. This
-			// needs sun, which InvokeRepeating with a zero delay has not yet set by this point.
+			// The orbit threshold starts 10 units beyond the spawn distance to the nearest star,
+			// looked up here because InvokeRepeating with a zero delay has not yet set sun.
+			nearestsun();
 			msundis = (int)(UnityEngine.Vector3.Distance(transform.position, sun.transform.position) + 10);
 		}
-		mtransform = transform;
 		if(loadscript == 0)
 		{
 			sizes = UnityEngine.Random.Range(minsize, maxsize);
@@ -533,7 +534,7 @@ public class planetbehave : MonoBehaviour
 			// A smaller body (sizes ≤ 25) hitting a larger one is absorbed. Its size, resources
 			// and a collision count go to the other body, whose population loses size×10000 and
 			// never goes below 0.
-			if(!(othersize <= size) && psc.sizes <= 25)
+			if(!(othersize <= size) && sizes <= 25)
 			{
 				// The combined size decides the gain: below 75 the target gains a sixth of this
 				// size, otherwise a quarter.
@@ -542,7 +543,7 @@ public class planetbehave : MonoBehaviour
 					psc.sizes = (int)(psc.sizes + sizes / 6f);
 					psc.resources = psc.resources + resources;
 					psc.collisions = psc.collisions + 1;
-					if(!(psc.life < psc.life - size * 10000))
+					if(!(psc.life < size * 10000))
 					{
 						psc.life = (int)(psc.life - size * 10000);
 					}
@@ -557,7 +558,7 @@ public class planetbehave : MonoBehaviour
 				{
 					psc.sizes = (int)(psc.sizes + sizes / 4f);
 					psc.collisions = psc.collisions + 1;
-					if(!(psc.life < psc.life - size * 10000))
+					if(!(psc.life < size * 10000))
 					{
 						psc.life = (int)(psc.life - size * 10000);
 					}
@@ -713,9 +714,8 @@ public class planetbehave : MonoBehaviour
 	 
 	public virtual void  OnTriggerExit(Collider other2)
 	{
-		// Only asteroid contacts clear the collision target, so a planet2 contact persists after
-		// the bodies separate.
-		if(other2.gameObject.tag == "planet")
+		// Asteroid and planet contacts clear the collision target once the bodies separate.
+		if(other2.gameObject.tag == "planet" || other2.gameObject.tag == "planet2")
 		{
 			collidedplanet = null;
 		}

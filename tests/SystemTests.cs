@@ -70,6 +70,14 @@ public class SystemTests : Play
         Assert.True(large.textshits.gameObject.active);
         Assert.Equal(large.pname, large.textshits.GetComponent<TextMesh>().text);
         Assert.Contains("dirt(Clone)", Objects("Untagged"));
+
+        planetbehave rock = Body(0, -300, 10), giant = Body(0, -400, 30);
+        Pin(rock);
+        Pin(giant);
+        giant.transform.position = rock.transform.position;
+        Do("frames 3");
+        Assert.False(rock);
+        Assert.Equal(30 + 10 / 6, giant.sizes);
     }
 
     [Fact]
@@ -102,7 +110,21 @@ public class SystemTests : Play
     {
         NewSystem();
         Quiet();
+        planetbehave p = Planet(-300, -300, 0), q = Planet(-300, -400, 0);
+        p.sizes = q.sizes = 30;
+        p.np = q.np = 0;
+        Pin(p);
+        Pin(q);
+        q.transform.position = p.transform.position + new Vector3(0, 0, 10);
+        Do("frames 2");
+        q.transform.position = p.transform.position + new Vector3(0, 0, 200);
+        Do("frames 2");
+        q.sizes = 40;
+        Do("frames 3");
+        Assert.True(p && q);
+
         planetbehave small = Planet(0, 300, 0), large = Planet(0, 400, 0), survivor = Planet(-750, 0, 0);
+        small.sizes = 30;
         large.sizes = 40;
         small.np = 0;
         Pin(small);
