@@ -235,7 +235,7 @@ public class wfrigate : MonoBehaviour
             fscript2.tcolor = tcolor;
             fscript2.enemy = enemy;
         }
-        if (nearestfrigate)
+        if (nearestfrigate && hplanet)
         {
             float ndis;
                 // If the nearest opponent is within 100 units of home, gethome makes the ship head
@@ -291,6 +291,12 @@ public class wfrigate : MonoBehaviour
                 movable1 = 0;
             else
                 movable1 = 1;
+        }
+        else
+        {
+            // With no opponent (or no home) left, neither the chase toward home nor the fight goes on.
+            gethome = 0;
+            move = 0;
         }
         // Losing the target planet destroys the ship with an explosion, so the tplanet-null branch
         // further down runs only in this last frame.
@@ -399,7 +405,7 @@ public class wfrigate : MonoBehaviour
                         self.rotation = Quaternion.Slerp(self.rotation, rotation4, Time.deltaTime * 50);
                         self.Translate(Vector3.forward * (float)500 * Time.deltaTime);
                     }
-                if (move == 1 && move == 0)
+                if (move == 1 && gethome == 0)
                 {
                     rotation5 = Quaternion.LookRotation(nearestfrigate.position - self.position);
                     self.rotation = Quaternion.Slerp(self.rotation, rotation5, Time.deltaTime * 50);

@@ -78,6 +78,33 @@ public class FleetTests : Play
     }
 
     [Fact]
+    public void WarShipsChaseAnEnemyJustOutOfRangeAndFlyOnOnceNoneIsLeft()
+    {
+        var (a, b) = Pair(6, 6);
+        Select(a);
+        Do("tap 165 450", "frames 10");
+        Select(b);
+        Do("tap 400 190", "frames 61");
+        wfrigate mine = a.frigater2.GetComponent<wfrigate>(), theirs = b.frigater2.GetComponent<wfrigate>();
+        mine.transform.position = new Vector3(0, Scenes.Plane, 300);
+        theirs.transform.position = new Vector3(0, Scenes.Plane, 400);
+        Do("frames 1");
+        theirs.transform.position = new Vector3(0, Scenes.Plane, 525);
+        Do("frames 3");
+        Assert.True(Vector3.Distance(mine.transform.position, theirs.transform.position) < 200);
+
+        theirs.transform.position = a.transform.position + new Vector3(0, 0, 60);
+        mine.transform.position = new Vector3(0, Scenes.Plane, -300);
+        Do("frames 1");
+        Assert.Equal(1, mine.gethome);
+        b.pwar = null;
+        UnityEngine.Object.Destroy(theirs.gameObject);
+        Do("frames 240");
+        Assert.True(mine);
+        Assert.True(b.life <= 0);
+    }
+
+    [Fact]
     public void ShipsAtTheTargetBombardItsPopulationAndIntelligence()
     {
         var (a, b) = Pair(6, 6);
