@@ -105,9 +105,9 @@ public class saving : MonoBehaviour
 		sr2.Close();
 		string[] array = ((s).Split(new char[]{"\n"[0]}));
 		// Slots 0, 1 and 2 select file sets. Any other value leaves the paths from the last valid
-		// slot in place.
-		saveslot = int.Parse(array[0]);
-		loads = int.Parse(array[2]);
+		// slot in place. An empty value, as saveld leaves it, reads as 0: no load is pending.
+		int.TryParse(array[0], out saveslot);
+		int.TryParse(array[2], out loads);
 	}
 
 	/// <summary>
