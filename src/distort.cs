@@ -510,6 +510,7 @@ public class distort : MonoBehaviour
                         camPos.z = wpos.z;
                         cam.position = camPos;
                         tmove = 0;
+                        tmt = 0;
                     }
                 }
                 // While the finger is down the well follows it in mode 0. On release it is parked

@@ -145,12 +145,13 @@ public class fighterb : MonoBehaviour
             }
         }
         LineRenderer lasers = (LineRenderer) GetComponent(typeof(LineRenderer));
-        // Destroy takes effect at the end of the frame, so the rest of Update still runs this
-        // frame.
+        // Destroy takes effect only at the end of the frame, so Update returns here: a dead
+        // fighter neither docks, fires nor explodes twice.
         if (health <= 0)
         {
             Instantiate(fire, new Vector3(self.position.x, self.position.y, self.position.z), self.rotation);
             Destroy(gameObject);
+            return;
         }
         if (homeship)
         {

@@ -342,6 +342,7 @@ public class menu : MonoBehaviour {
 		System.IO.File.WriteAllBytes(Application.persistentDataPath + "/screenshot-" + count + ".jpg", jpgdata);
 		count+=1;
 	}
+	Destroy(texture);
 }
 
 

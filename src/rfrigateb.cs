@@ -112,9 +112,9 @@ shiptext.position = self.position;
 	if (target)
 	{
 		var distance = Vector3.Distance(self.position, target.position);
-		// Mining takes one unit per frame within 50 units, and because the check is <=, the hold
-		// can reach maxresources + 1. While mining, movable2 = 0 stops all movement.
-		if (distance <= 50 && resources <= maxresources)
+		// Mining takes one unit per frame within 50 units until the hold reaches maxresources.
+		// While mining, movable2 = 0 stops all movement.
+		if (distance <= 50 && resources < maxresources)
 		{
 			resources = resources +1;
 			movable2 = 0;
@@ -142,9 +142,8 @@ shiptext.position = self.position;
 		moving = 1;
 
 
-	// Unloads one unit per frame while in range on a run of 2. Because the check is resources >=
-	// 0, resources can drop to -1 in a single frame.
-	if (distance1 <=50 && resources >= 0 && run == 2)
+	// Unloads one unit per frame while in range on a run of 2, until the hold is empty.
+	if (distance1 <=50 && resources > 0 && run == 2)
 	{
 		moving = 0;
 		planetl.resources = planetl.resources+1;
