@@ -97,6 +97,7 @@ public class FleetTests : Play
         mine.transform.position = new Vector3(0, Scenes.Plane, -300);
         Do("frames 1");
         Assert.Equal(1, mine.gethome);
+        // The enemy near home goes and its planet sends no other: the ship flies on to its target.
         b.pwar = null;
         UnityEngine.Object.Destroy(theirs.gameObject);
         Do("frames 240");

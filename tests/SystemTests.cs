@@ -71,6 +71,7 @@ public class SystemTests : Play
         Assert.Equal(large.pname, large.textshits.GetComponent<TextMesh>().text);
         Assert.Contains("dirt(Clone)", Objects("Untagged"));
 
+        // A small body is absorbed by one larger than 25, too.
         planetbehave rock = Body(0, -300, 10), giant = Body(0, -400, 30);
         Pin(rock);
         Pin(giant);
@@ -110,6 +111,7 @@ public class SystemTests : Play
     {
         NewSystem();
         Quiet();
+        // Planets of one size that touch and part do not collide later, when one has grown.
         planetbehave p = Planet(-300, -300, 0), q = Planet(-300, -400, 0);
         p.sizes = q.sizes = 30;
         p.np = q.np = 0;
