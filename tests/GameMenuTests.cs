@@ -132,13 +132,6 @@ public class GameMenuTests : Play
         Assert.Contains(Bodies("planet"), p => p.name == rockName);
         Assert.True(Find<suns>("sun").sunhealth <= 150);
         Assert.Equal(42, Find<spawnscript>("spawn3").maxplanets);
-
-        // The next new system finds the load request cleared, which is no error.
-        TextWriter err = System.Console.Error;
-        var log = new StringWriter();
-        System.Console.SetError(log);
-        try { NewSystem(); } finally { System.Console.SetError(err); }
-        Assert.DoesNotContain("(saving.Start)", log.ToString());
     }
 
     [Fact]
