@@ -37,8 +37,8 @@ public class spawnscript : MonoBehaviour
     {
         if (spawning == 1)
         {
-            currentrocks = ((Array)GameObject.FindGameObjectsWithTag("planet")).Length;
-            currentplanets = ((Array)GameObject.FindGameObjectsWithTag("planet2")).Length;
+            currentrocks = GameObject.FindGameObjectsWithTag("planet").Length;
+            currentplanets = GameObject.FindGameObjectsWithTag("planet2").Length;
             // Waves only run while 20 or fewer "planet"-tagged objects exist; above that the timer
             // also pauses.
             if (currentrocks <= 20)

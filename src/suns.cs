@@ -80,23 +80,17 @@ public class suns : MonoBehaviour
         // together give a uniform scale, e.g. 4000 on x, y and z.
         if (scale <= 4000)
         {
-            int scaleX;
-            int scaleY;
-            int scaleZ;
             Vector3 localScaleX;
             Vector3 localScaleY;
             Vector3 localScaleZ;
-            scaleX = scale;
             localScaleX = transform.localScale;
-            localScaleX.x = (float)scaleX;
+            localScaleX.x = scale;
             transform.localScale = localScaleX;
-            scaleY = scale;
             localScaleY = transform.localScale;
-            localScaleY.y = (float)scaleY;
+            localScaleY.y = scale;
             transform.localScale = localScaleY;
-            scaleZ = scale;
             localScaleZ = transform.localScale;
-            localScaleZ.z = (float)scaleZ;
+            localScaleZ.z = scale;
             transform.localScale = localScaleZ;
         }
     }

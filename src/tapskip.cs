@@ -23,7 +23,7 @@ public class tapskip : MonoBehaviour
         {
             int _i;
             _i = 0;
-            while (_i < ((Array)Input.touches).Length)
+            while (_i < Input.touches.Length)
             {
                 if (Input.touches[_i].phase == TouchPhase.Began)
                     if (logo == 0)

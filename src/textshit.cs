@@ -13,25 +13,19 @@ public class textshit : MonoBehaviour
     }
     public virtual void Start()
     {
-        int yaw;
-        int resetYaw;
-        int roll;
         Vector3 anglesYaw;
         Vector3 anglesResetYaw;
         Vector3 anglesRoll;
         // The yaw is set to 90 and then back to 0, so the net effect only zeroes the y and z
         // angles.
-        yaw = 90;
         anglesYaw = transform.eulerAngles;
-        anglesYaw.y = (float)yaw;
+        anglesYaw.y = 90;
         transform.eulerAngles = anglesYaw;
-        resetYaw = 0;
         anglesResetYaw = transform.eulerAngles;
-        anglesResetYaw.y = (float)resetYaw;
+        anglesResetYaw.y = 0;
         transform.eulerAngles = anglesResetYaw;
-        roll = 0;
         anglesRoll = transform.eulerAngles;
-        anglesRoll.z = (float)roll;
+        anglesRoll.z = 0;
         transform.eulerAngles = anglesRoll;
     }
     public virtual void Update()
