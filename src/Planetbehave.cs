@@ -113,21 +113,19 @@ public class planetbehave : MonoBehaviour
 	public virtual Transform nearestfr()
 	{
 		float closestDistSqr= Mathf.Infinity;
-		GameObject[] PFs= GameObject.FindGameObjectsWithTag("sun");
-		Transform ClosetowerTransform2= null;
-		var index= 0;
-		foreach(var PFItem in PFs)
+		GameObject[] stars= GameObject.FindGameObjectsWithTag("sun");
+		Transform closest= null;
+		foreach(var star in stars)
 		{
-			Vector3 DirectionToTarget= PFItem.transform.position - mtransform.position;
-			float dSqrToTarget= DirectionToTarget.sqrMagnitude;
+			Vector3 toStar= star.transform.position - mtransform.position;
+			float dSqrToTarget= toStar.sqrMagnitude;
 			if(dSqrToTarget < closestDistSqr)
 			{
-				ClosetowerTransform2 = PFs[index].transform;
+				closest = star.transform;
 				closestDistSqr = dSqrToTarget;
 			}
-			index += 1;
 		}
-		return ClosetowerTransform2;
+		return closest;
 	}
 
 	public virtual void Start()
@@ -151,7 +149,7 @@ public class planetbehave : MonoBehaviour
 		{
 			// Builds a name from "planet" plus four random digits, e.g. "planet4071". Skipped when
 			// loadscript is nonzero so that restored names are kept.
-			name=new System.Text.StringBuilder().Append(new System.Text.StringBuilder().Append(new System.Text.StringBuilder().Append(new System.Text.StringBuilder().Append("planet").Append(UnityEngine.Random.Range(0, 10)).ToString()).Append(UnityEngine.Random.Range(0, 10)).ToString()).Append(UnityEngine.Random.Range(0, 10)).ToString()).Append(UnityEngine.Random.Range(0, 10)).ToString();
+			name = "planet" + UnityEngine.Random.Range(0, 10) + UnityEngine.Random.Range(0, 10) + UnityEngine.Random.Range(0, 10) + UnityEngine.Random.Range(0, 10);
 		}
 		// Re-targets the nearest star every 2 seconds, starting at once, because star sets switch
 		// on and off while the game runs.
@@ -165,7 +163,7 @@ public class planetbehave : MonoBehaviour
 			pcolor = colors[UnityEngine.Random.Range(0, colors.Length)];
 			// The name is a random entry of names followed by a number from 100 to 999. Duplicates
 			// are resolved later in Update by appending digits.
-			pname=new System.Text.StringBuilder().Append(new System.Text.StringBuilder().Append(new System.Text.StringBuilder().Append(string.Empty).Append(names[UnityEngine.Random.Range(0, names.Length)]).ToString()).Append(string.Empty).ToString()).Append(UnityEngine.Random.Range(100, 1000)).ToString();
+			pname = names[UnityEngine.Random.Range(0, names.Length)] + UnityEngine.Random.Range(100, 1000);
 			// Range with int arguments excludes the upper bound, so astt is 1 or 2 and the ast3
 			// branch below never fires from this roll.
 			astt = UnityEngine.Random.Range(1, 3);
@@ -260,17 +258,16 @@ public class planetbehave : MonoBehaviour
 		}
 		// Population of 0 or 1 cannot sustain intelligence, and intel at 4 or below then cancels
 		// any war and colony target on both sides.
-		if((life<=1))
+		if(life<=1)
 		{
 			intel = 0;
 		}
-		planetbehave temp;
-		if((intel<=4))
+		if(intel<=4)
 		{
 			if(pwar)
 			{
-				temp = (planetbehave)pwar.GetComponent("planetbehave");
-				temp.pwar = null;
+				planetbehave opponent = (planetbehave)pwar.GetComponent("planetbehave");
+				opponent.pwar = null;
 				pwar = null;
 			}
 			colop = null;
@@ -283,7 +280,7 @@ public class planetbehave : MonoBehaviour
 			planetbehave pnsc = (planetbehave)pfb.GetComponent(typeof(planetbehave));
 			if(pfb != gameObject && pnsc.pname == pname)
 			{
-				pname = pname + string.Empty + UnityEngine.Random.Range(0, 10);
+				pname = pname + UnityEngine.Random.Range(0, 10);
 			}
 		}
 		sundis = (int)UnityEngine.Vector3.Distance(mtransform.position, sun.position);
@@ -295,29 +292,29 @@ public class planetbehave : MonoBehaviour
 		// are cleared back to "null" only once the object is found.
 		if(pwarf != "null")
 		{
-			GameObject go4 = GameObject.Find(pwarf);
-			if(go4)
+			GameObject found = GameObject.Find(pwarf);
+			if(found)
 			{
-				pwar = go4.transform;
+				pwar = found.transform;
 				pwarf = "null";
 			}
 		}
 		if(fcplanet != "null")
 		{
-			GameObject go3 = GameObject.Find(fcplanet);
-			if(go3)
+			GameObject found = GameObject.Find(fcplanet);
+			if(found)
 			{
-				collidedplanet = go3;
+				collidedplanet = found;
 				fcplanet = "null";
 			}
 		}
 		if(fcolop != "null")
 		{
 			Debug.Log("Searching colop");
-			GameObject go2 = GameObject.Find(fcolop);
-			if(go2)
+			GameObject found = GameObject.Find(fcolop);
+			if(found)
 			{
-				colop = go2.transform;
+				colop = found.transform;
 				fcolop = "null";
 			}
 		}
@@ -326,7 +323,7 @@ public class planetbehave : MonoBehaviour
 			// Destroy takes effect at the end of the frame, so the fire effect can still use this
 			// body's position here.
 			Destroy(gameObject);
-			Instantiate(fire, new Vector3(mtransform.position.x, mtransform.position.y, mtransform.position.z), transform.rotation);
+			Instantiate(fire, mtransform.position, transform.rotation);
 		}
 		// Grace period of 150 frames after spawn with np set to 1. Shattering on collision
 		// requires np to be 0.
@@ -368,9 +365,9 @@ public class planetbehave : MonoBehaviour
 		}
 		else
 		{
-			LineRenderer lr2 = (LineRenderer)coloplr.GetComponent(typeof(LineRenderer));
-			lr2.SetPosition(0, new Vector3(0, 0, 0));
-			lr2.SetPosition(1, new Vector3(0, 0, 0));
+			LineRenderer lr = (LineRenderer)coloplr.GetComponent(typeof(LineRenderer));
+			lr.SetPosition(0, new Vector3(0, 0, 0));
+			lr.SetPosition(1, new Vector3(0, 0, 0));
 			colopname = "null";
 		}
 		if(pwar)
@@ -404,15 +401,15 @@ public class planetbehave : MonoBehaviour
 			{
 				wfrigates = 1;
 			}
-			LineRenderer lr3 = (LineRenderer)warplr.GetComponent(typeof(LineRenderer));
-			lr3.SetPosition(0, pwar.position);
-			lr3.SetPosition(1, mtransform.position);
+			LineRenderer lr = (LineRenderer)warplr.GetComponent(typeof(LineRenderer));
+			lr.SetPosition(0, pwar.position);
+			lr.SetPosition(1, mtransform.position);
 		}
 		else
 		{
-			LineRenderer lr4 = (LineRenderer)warplr.GetComponent(typeof(LineRenderer));
-			lr4.SetPosition(0, new Vector3(0, 0, 0));
-			lr4.SetPosition(1, new Vector3(0, 0, 0));
+			LineRenderer lr = (LineRenderer)warplr.GetComponent(typeof(LineRenderer));
+			lr.SetPosition(0, new Vector3(0, 0, 0));
+			lr.SetPosition(1, new Vector3(0, 0, 0));
 			pwarn = "null";
 		}
 		// Intelligence rises by one every inteltime frames, but only on worlds with at least 1000
@@ -437,8 +434,7 @@ public class planetbehave : MonoBehaviour
 			{
 				slife = 0;
 			}
-			// Resource drain scales with population bands. Populations between 10001 and 99999
-			// fall through every branch and consume nothing.
+			// Resource drain scales with population bands.
 			if(rtimer >= rtime && resources >= 1)
 			{
 				if(life >= 1 && life <= 10000)
@@ -552,7 +548,7 @@ public class planetbehave : MonoBehaviour
 						psc.life = 0;
 					}
 					Destroy(gameObject);
-					Instantiate(dirt, new Vector3(mtransform.position.x, mtransform.position.y, mtransform.position.z), transform.rotation);
+					Instantiate(dirt, mtransform.position, transform.rotation);
 				}
 				else
 				{
@@ -568,7 +564,7 @@ public class planetbehave : MonoBehaviour
 					}
 					psc.resources = psc.resources + resources;
 					Destroy(gameObject);
-					Instantiate(dirt, new Vector3(mtransform.position.x, mtransform.position.y, mtransform.position.z), transform.rotation);
+					Instantiate(dirt, mtransform.position, transform.rotation);
 				}
 			}
 			else if(!(othersize <= size) && sizes >= 5 && sizes <= 200 && collidedplanet.tag == "planet2" && mtransform.tag == "planet2" && np == 0)
@@ -579,7 +575,7 @@ public class planetbehave : MonoBehaviour
 					Instantiate(planett, new Vector3(mtransform.position.x + i * 20, mtransform.position.y, mtransform.position.z), Random.rotation);
 				}
 				Destroy(collidedplanet);
-				Instantiate(dirt, new Vector3(mtransform.position.x, mtransform.position.y, mtransform.position.z), transform.rotation);
+				Instantiate(dirt, mtransform.position, transform.rotation);
 				Destroy(gameObject);
 			}
 		}
@@ -629,8 +625,8 @@ public class planetbehave : MonoBehaviour
 		// grows every motime frames, so the orbit tightens over time.
 		if(!(sundist < msundis - orbittime))
 		{
-			Quaternion quaternion = Quaternion.LookRotation(sun.position - mtransform.position);
-			mtransform.rotation = UnityEngine.Quaternion.Slerp(mtransform.rotation, quaternion, Time.deltaTime * 2);
+			Quaternion toSun = Quaternion.LookRotation(sun.position - mtransform.position);
+			mtransform.rotation = UnityEngine.Quaternion.Slerp(mtransform.rotation, toSun, Time.deltaTime * 2);
 		}
 		// Within 150 units, a distort object pulls the body toward it (pull 1) or pushes it away
 		// (pull 0). This resets the orbit radius to the current distance.
@@ -641,20 +637,20 @@ public class planetbehave : MonoBehaviour
 			{
 				if(pull == 1)
 				{
-					Quaternion quaternion2 = Quaternion.LookRotation(distort.transform.position - mtransform.position);
-					mtransform.rotation = UnityEngine.Quaternion.Slerp(mtransform.rotation, quaternion2, Time.deltaTime * size);
+					Quaternion toWell = Quaternion.LookRotation(distort.transform.position - mtransform.position);
+					mtransform.rotation = UnityEngine.Quaternion.Slerp(mtransform.rotation, toWell, Time.deltaTime * size);
 					msundis = (int)sundist;
 				}
 				else if(pull == 0)
 				{
-					Quaternion quaternion3 = Quaternion.LookRotation(mtransform.position - distort.transform.position);
-					mtransform.rotation = UnityEngine.Quaternion.Slerp(mtransform.rotation, quaternion3, Time.deltaTime * size);
+					Quaternion fromWell = Quaternion.LookRotation(mtransform.position - distort.transform.position);
+					mtransform.rotation = UnityEngine.Quaternion.Slerp(mtransform.rotation, fromWell, Time.deltaTime * size);
 					msundis = (int)sundist;
 				}
 				orbittime = 0;
-				LineRenderer lr5 = (LineRenderer)GetComponent(typeof(LineRenderer));
-				lr5.SetPosition(0, mtransform.position);
-				lr5.SetPosition(1, distort.transform.position);
+				LineRenderer lr = (LineRenderer)GetComponent(typeof(LineRenderer));
+				lr.SetPosition(0, mtransform.position);
+				lr.SetPosition(1, distort.transform.position);
 				// The checks run in sequence, so the last matching band wins: 100–150 gives
 				// addspeed/3, 50–100 gives /2, and 50 or below gives the full addspeed.
 				if(!(dist > 150) && !(dist <= 50))
@@ -672,9 +668,9 @@ public class planetbehave : MonoBehaviour
 			}
 			else
 			{
-				LineRenderer lr6 = (LineRenderer)GetComponent(typeof(LineRenderer));
-				lr6.SetPosition(0, mtransform.position);
-				lr6.SetPosition(1, mtransform.position);
+				LineRenderer lr = (LineRenderer)GetComponent(typeof(LineRenderer));
+				lr.SetPosition(0, mtransform.position);
+				lr.SetPosition(1, mtransform.position);
 			}
 			mtransform.Translate(Vector3.forward * speed / 2 * Time.deltaTime);
 			if(mtransform.tag == "planet2")
@@ -705,17 +701,17 @@ public class planetbehave : MonoBehaviour
 		// Hitting a star damages realsun by twice sizes, whichever star was actually touched.
 		if(other.gameObject.tag == "sun" || other.gameObject.name == "sun")
 		{
-			suns psc = (suns)realsun.GetComponent("suns");
-			psc.sunhealth = psc.sunhealth - sizes * 2;
-			Instantiate(fire, new Vector3(mtransform.position.x, mtransform.position.y, mtransform.position.z), transform.rotation);
+			suns sunScript = (suns)realsun.GetComponent("suns");
+			sunScript.sunhealth = sunScript.sunhealth - sizes * 2;
+			Instantiate(fire, mtransform.position, transform.rotation);
 			Destroy(gameObject);
 		}
 	}
 	 
-	public virtual void  OnTriggerExit(Collider other2)
+	public virtual void  OnTriggerExit(Collider other)
 	{
 		// Asteroid and planet contacts clear the collision target once the bodies separate.
-		if(other2.gameObject.tag == "planet" || other2.gameObject.tag == "planet2")
+		if(other.gameObject.tag == "planet" || other.gameObject.tag == "planet2")
 		{
 			collidedplanet = null;
 		}
