@@ -65,8 +65,8 @@ public class wfrigate : MonoBehaviour
         movable3 = 1;
         // Target searches run on timers (ships every second, asteroids every two) instead of every
         // frame, so targets can be up to that stale.
-        InvokeRepeating("nearestf", (float)0, (float)1);
-        InvokeRepeating("nearesta", (float)0, (float)2);
+        InvokeRepeating("nearestf", 0, 1);
+        InvokeRepeating("nearesta", 0, 2);
     }
     public virtual void nearestf()
     {
@@ -131,7 +131,7 @@ public class wfrigate : MonoBehaviour
         {
             tMin = null;
             index = 0;
-            while (index < ((Array)gos).Length)
+            while (index < gos.Length)
             {
                 candidate = gos[index];
                 Vector3 diff;
@@ -152,16 +152,15 @@ public class wfrigate : MonoBehaviour
     }
     public virtual void Update()
     {
-        planetbehave plang;
+        planetbehave homePlanet;
         wfrigate fscript;
         fighterb fscript2;
         LineRenderer line;
-        planetbehave planetl;
-        planetbehave plang2;
+        planetbehave targetPlanet;
+        planetbehave asteroid;
         Quaternion rotation;
-        Quaternion rotation4;
-        Quaternion rotation5;
-        Quaternion rotation6;
+        Quaternion toEnemy;
+        Quaternion toHome;
         if (enemy == 1)
             tag = "enemy";
         else
@@ -169,31 +168,27 @@ public class wfrigate : MonoBehaviour
         shiptext.position = self.position;
         if (hplanet)
         {
-            plang = (planetbehave)hplanet.GetComponent("planetbehave");
-            int shipAlpha;
-            int textureAlpha;
+            homePlanet = (planetbehave)hplanet.GetComponent("planetbehave");
             Color shipColor;
             Color textureColor;
-            shiptext.GetComponent<TextMesh>().text = plang.pname;
+            shiptext.GetComponent<TextMesh>().text = homePlanet.pname;
             // Any home planet with intel under 5 removes the ship, so the colour branches below
             // only see intel 5 or more.
-            if (plang.intel < 5)
+            if (homePlanet.intel < 5)
                 Destroy(gameObject);
-            if (plang.intel == 0)
+            if (homePlanet.intel == 0)
                 Destroy(gameObject);
-            tcolor = plang.pcolor;
+            tcolor = homePlanet.pcolor;
             if (intel >= 5 && intel <= 7)
             {
                 tcolor.a = 1;
                 shiptext.renderer.material.color = tcolor;
-                shipAlpha = 1;
                 shipColor = shiptext.renderer.material.color;
-                shipColor.a = (float)shipAlpha;
+                shipColor.a = 1;
                 shiptext.renderer.material.color = shipColor;
                 texture.renderer.material.color = tcolor;
-                textureAlpha = 1;
                 textureColor = texture.renderer.material.color;
-                textureColor.a = (float)textureAlpha;
+                textureColor.a = 1;
                 texture.renderer.material.color = textureColor;
                 texture.renderer.material.mainTexture = mat1;
             }
@@ -202,14 +197,12 @@ public class wfrigate : MonoBehaviour
                 {
                     tcolor.a = 1;
                     shiptext.renderer.material.color = tcolor;
-                    shipAlpha = 1;
                     shipColor = shiptext.renderer.material.color;
-                    shipColor.a = (float)shipAlpha;
+                    shipColor.a = 1;
                     shiptext.renderer.material.color = shipColor;
                     texture.renderer.material.color = tcolor;
-                    textureAlpha = 1;
                     textureColor = texture.renderer.material.color;
-                    textureColor.a = (float)textureAlpha;
+                    textureColor.a = 1;
                     texture.renderer.material.color = textureColor;
                     texture.renderer.material.mainTexture = mat2;
                 }
@@ -218,8 +211,8 @@ public class wfrigate : MonoBehaviour
             Destroy(gameObject);
         if (hplanet != null)
         {
-            plang2 = (planetbehave)hplanet.GetComponent("planetbehave");
-            if (plang2.pwar == null)
+            homePlanet = (planetbehave)hplanet.GetComponent("planetbehave");
+            if (homePlanet.pwar == null)
                 tplanet = null;
         }
         // Overrides the intel value set in Start, so firing happens every 5 frames regardless of
@@ -274,7 +267,7 @@ public class wfrigate : MonoBehaviour
                 {
                     if (fighters >= 1)
                     {
-                        fighter2 = ((Transform)Instantiate(fighter, new Vector3(self.position.x, self.position.y, self.position.z), self.rotation));
+                        fighter2 = (Transform)Instantiate(fighter, self.position, self.rotation);
                         fight--;
                         fighters--;
                         currentfighters++;
@@ -302,13 +295,13 @@ public class wfrigate : MonoBehaviour
         // further down runs only in this last frame.
         if (!tplanet)
         {
-            Instantiate(fire, new Vector3(self.position.x, self.position.y, self.position.z), self.rotation);
+            Instantiate(fire, self.position, self.rotation);
             Destroy(gameObject);
         }
         line = (LineRenderer)GetComponent(typeof(LineRenderer));
         if (tplanet)
         {
-            planetl = (planetbehave)tplanet.GetComponent("planetbehave");
+            targetPlanet = (planetbehave)tplanet.GetComponent("planetbehave");
             float distance;
             distance = Vector3.Distance(tplanet.position, self.position);
             if (!(distance > 50))
@@ -316,9 +309,9 @@ public class wfrigate : MonoBehaviour
                 movable3 = 0;
                 // Within 50 units the planet loses 100000 × intel life every frame, and its intel
                 // drops by one per frame once life reaches 5000 or less.
-                planetl.life -= 100000 * intel;
-                if (planetl.life <= 5000 && planetl.intel >= 1)
-                    planetl.intel--;
+                targetPlanet.life -= 100000 * intel;
+                if (targetPlanet.life <= 5000 && targetPlanet.intel >= 1)
+                    targetPlanet.intel--;
                 // The line renderer draws the beam while in range; both ends at the ship hide it
                 // otherwise.
                 line.SetPosition(0, tplanet.position);
@@ -347,8 +340,8 @@ public class wfrigate : MonoBehaviour
                 if (firetime >= firerate)
                 {
                     firetime = 0;
-                    plang2 = (planetbehave)nearestastroid.GetComponent("planetbehave");
-                    plang2.health -= 20 * intel;
+                    asteroid = (planetbehave)nearestastroid.GetComponent("planetbehave");
+                    asteroid.health -= 20 * intel;
                 }
                 movable2 = 0;
             }
@@ -372,18 +365,18 @@ public class wfrigate : MonoBehaviour
                 run = 0;
         if (health <= 0)
         {
-            Instantiate(fire, new Vector3(self.position.x, self.position.y, self.position.z), self.rotation);
+            Instantiate(fire, self.position, self.rotation);
             Destroy(gameObject);
         }
         if (!hplanet)
         {
             Destroy(gameObject);
-            Instantiate(fire, new Vector3(self.position.x, self.position.y, self.position.z), self.rotation);
+            Instantiate(fire, self.position, self.rotation);
         }
         if (hplanet)
         {
-            planetl = (planetbehave)hplanet.GetComponent(typeof(planetbehave));
-            transform.name = String.Empty + planetl.pname;
+            homePlanet = (planetbehave)hplanet.GetComponent(typeof(planetbehave));
+            transform.name = String.Empty + homePlanet.pname;
         }
         // The ship only moves when no ship, asteroid or planet is in firing range; in run mode it
         // flies home.
@@ -396,28 +389,28 @@ public class wfrigate : MonoBehaviour
                     // Time.deltaTime × 50 as the Slerp factor goes above 1 at frame times over 20
                     // ms, turning the ship instantly.
                     self.rotation = Quaternion.Slerp(self.rotation, rotation, Time.deltaTime * 50);
-                    self.Translate(Vector3.forward * (float)500 * Time.deltaTime);
+                    self.Translate(Vector3.forward * 500 * Time.deltaTime);
                 }
                 else
                     if (gethome == 1)
                     {
-                        rotation4 = Quaternion.LookRotation(nearestfrigate.position - self.position);
-                        self.rotation = Quaternion.Slerp(self.rotation, rotation4, Time.deltaTime * 50);
-                        self.Translate(Vector3.forward * (float)500 * Time.deltaTime);
+                        toEnemy = Quaternion.LookRotation(nearestfrigate.position - self.position);
+                        self.rotation = Quaternion.Slerp(self.rotation, toEnemy, Time.deltaTime * 50);
+                        self.Translate(Vector3.forward * 500 * Time.deltaTime);
                     }
                 if (move == 1 && gethome == 0)
                 {
-                    rotation5 = Quaternion.LookRotation(nearestfrigate.position - self.position);
-                    self.rotation = Quaternion.Slerp(self.rotation, rotation5, Time.deltaTime * 50);
-                    self.Translate(Vector3.forward * (float)500 * Time.deltaTime);
+                    toEnemy = Quaternion.LookRotation(nearestfrigate.position - self.position);
+                    self.rotation = Quaternion.Slerp(self.rotation, toEnemy, Time.deltaTime * 50);
+                    self.Translate(Vector3.forward * 500 * Time.deltaTime);
                 }
             }
             else
                 if (hplanet)
                 {
-                    rotation6 = Quaternion.LookRotation(hplanet.position - self.position);
-                    self.rotation = Quaternion.Slerp(self.rotation, rotation6, Time.deltaTime * 50);
-                    self.Translate(Vector3.forward * (float)500 * Time.deltaTime);
+                    toHome = Quaternion.LookRotation(hplanet.position - self.position);
+                    self.rotation = Quaternion.Slerp(self.rotation, toHome, Time.deltaTime * 50);
+                    self.Translate(Vector3.forward * 500 * Time.deltaTime);
                 }
     }
     /// <summary>
@@ -428,7 +421,7 @@ public class wfrigate : MonoBehaviour
         if (other.gameObject.tag == "planet")
         {
             Destroy(gameObject);
-            Instantiate(fire, new Vector3(self.position.x, self.position.y, self.position.z), self.rotation);
+            Instantiate(fire, self.position, self.rotation);
         }
     }
     public virtual void Main()
