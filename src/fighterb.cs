@@ -113,9 +113,8 @@ public class fighterb : MonoBehaviour
             texture.renderer.material.mainTexture = Tex1;
             texture.renderer.material.color = tcolor;
             tcolor.a = 1;
-            int alpha = 1;
             Color col = texture.renderer.material.color;
-            col.a = alpha;
+            col.a = 1;
             texture.renderer.material.color = col;
         }
         else 
@@ -125,9 +124,8 @@ public class fighterb : MonoBehaviour
                 texture.renderer.material.mainTexture = Tex2;
                 texture.renderer.material.color = tcolor;
                 tcolor.a = 1;
-                int alpha = 1;
                 Color col = texture.renderer.material.color;
-                col.a = alpha;
+                col.a = 1;
                 texture.renderer.material.color = col;
             }
             else 
@@ -137,9 +135,8 @@ public class fighterb : MonoBehaviour
                     texture.renderer.material.mainTexture = Tex3;
                     texture.renderer.material.color = tcolor;
                     tcolor.a = 1;
-                    int alpha = 1;
                     Color col = texture.renderer.material.color;
-                    col.a = alpha;
+                    col.a = 1;
                     texture.renderer.material.color = col;
                 }
             }
@@ -149,7 +146,7 @@ public class fighterb : MonoBehaviour
         // fighter neither docks, fires nor explodes twice.
         if (health <= 0)
         {
-            Instantiate(fire, new Vector3(self.position.x, self.position.y, self.position.z), self.rotation);
+            Instantiate(fire, self.position, self.rotation);
             Destroy(gameObject);
             return;
         }
@@ -160,7 +157,7 @@ public class fighterb : MonoBehaviour
                 float dis = Vector3.Distance(tship.position, self.position);
                 // Within 50 units the fighter stops, turns to face the target and fires. Between
                 // 50 and 500 it chases. Beyond 500 it holds position.
-                if (dis <= 0 + 50)
+                if (dis <= 50)
                 {
                     Quaternion aim = Quaternion.LookRotation(tship.position - self.position);
                     self.rotation = Quaternion.Slerp(self.rotation, aim, Time.deltaTime * 50);
@@ -177,15 +174,15 @@ public class fighterb : MonoBehaviour
                         // e.g. 18 and 180 at intel 9. Other targets take no damage.
                         if (tship.GetComponent("fighterb"))
                         {
-                            fighterb dam1 = (fighterb) tship.GetComponent("fighterb");
-                            dam1.health = dam1.health - (2 * intel);
+                            fighterb targetFighter = (fighterb) tship.GetComponent("fighterb");
+                            targetFighter.health = targetFighter.health - (2 * intel);
                         }
                         else 
                         {
                             if (tship.GetComponent("wfrigate"))
                             {
-                                wfrigate dam2 = (wfrigate) tship.GetComponent("wfrigate");
-                                dam2.health = dam2.health - (20 * intel);
+                                wfrigate targetFrigate = (wfrigate) tship.GetComponent("wfrigate");
+                                targetFrigate.health = targetFrigate.health - (20 * intel);
                             }
                         }
                     }
@@ -205,7 +202,7 @@ public class fighterb : MonoBehaviour
                 }
                 if (movable1 == 1)
                 {
-                    if (dis <= 0 + 500)
+                    if (dis <= 500)
                     {
                         Quaternion chase = Quaternion.LookRotation(tship.position - self.position);
                         self.rotation = Quaternion.Slerp(self.rotation, chase, Time.deltaTime * 50);
@@ -224,7 +221,7 @@ public class fighterb : MonoBehaviour
                 self.rotation = Quaternion.Slerp(self.rotation, toHome, Time.deltaTime * 50);
                 self.Translate(Vector3.forward * 500 * Time.deltaTime);
                 float homeDis = Vector3.Distance(self.position, homeship.position);
-                if (homeDis <= 0 + 40)
+                if (homeDis <= 40)
                 {
                     wfrigate frigate = (wfrigate) homeship.GetComponent("wfrigate");
                     frigate.currentfighters = frigate.currentfighters - 1;
@@ -237,7 +234,7 @@ public class fighterb : MonoBehaviour
         {
             // A fighter whose carrier is gone explodes.
             Destroy(gameObject);
-            Instantiate(fire, new Vector3(self.position.x, self.position.y, self.position.z), self.rotation);
+            Instantiate(fire, self.position, self.rotation);
         }
     }
 
@@ -250,7 +247,7 @@ public class fighterb : MonoBehaviour
         if (other.gameObject.tag == "planet")
         {
             Destroy(gameObject);
-            Instantiate(fire, new Vector3(self.position.x, self.position.y, self.position.z), self.rotation);
+            Instantiate(fire, self.position, self.rotation);
         }
     }
 
