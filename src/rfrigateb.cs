@@ -44,30 +44,26 @@ shiptext.position = self.position;
 
 	if(home)
 	{
-		var planetl = home.GetComponent("planetbehave") as planetbehave;
-		shiptext.GetComponent<TextMesh>().text = planetl.pname;
-		if(planetl.intel <= 4)
+		var homePlanet = home.GetComponent("planetbehave") as planetbehave;
+		shiptext.GetComponent<TextMesh>().text = homePlanet.pname;
+		if(homePlanet.intel <= 4)
 			Destroy (gameObject);
 
 
-	tcolor = planetl.pcolor;
+	tcolor = homePlanet.pcolor;
 
 	
 		if(intellevel == 5 || intellevel == 6 || intellevel == 7)
 	{
 		tcolor.a = 1;
 		shiptext.renderer.material.color = tcolor;
-		int newTcolor;
-		newTcolor = 1;
 		var tempColor = shiptext.renderer.material.color;
-		tempColor.a = newTcolor;
+		tempColor.a = 1;
 		shiptext.renderer.material.color = tempColor;
 
 		texture.renderer.material.color = tcolor;
-		int newTcolor2;
-		newTcolor2 = 1;
 		var tempColor2 = texture.renderer.material.color;
-		tempColor2.a = newTcolor2;
+		tempColor2.a = 1;
 		texture.renderer.material.color = tempColor2;
 
 		texture.renderer.material.mainTexture = mat1;
@@ -84,17 +80,13 @@ shiptext.position = self.position;
 
 		tcolor.a = 1;
 		shiptext.renderer.material.color = tcolor;
-		int newTcolor;
-		newTcolor = 1;
 		var tempColor3 = shiptext.renderer.material.color;
-		tempColor3.a = newTcolor;
+		tempColor3.a = 1;
 		shiptext.renderer.material.color = tempColor3;
 
 		texture.renderer.material.color = tcolor;
-		int newTcolor2;
-		newTcolor2 = 1;
 		var tempColor4 = texture.renderer.material.color;
-		tempColor4.a = newTcolor2;
+		tempColor4.a = 1;
 		texture.renderer.material.color = tempColor4;
 
 		texture.renderer.material.mainTexture = mat2;
@@ -118,8 +110,8 @@ shiptext.position = self.position;
 		{
 			resources = resources +1;
 			movable2 = 0;
-			var planetg = target.GetComponent("planetbehave") as planetbehave;
-			planetg.resources = planetg.resources - 1;
+			var targetPlanet = target.GetComponent("planetbehave") as planetbehave;
+			targetPlanet.resources = targetPlanet.resources - 1;
 
 		}
 		else
@@ -133,7 +125,7 @@ shiptext.position = self.position;
 		target = null;
 
 		moving = 0;
-		planetl.resources = planetl.resources+resources;
+		homePlanet.resources = homePlanet.resources+resources;
 		resources = 0;
 		docked = 2;
 		Destroy (gameObject);
@@ -146,7 +138,7 @@ shiptext.position = self.position;
 	if (distance1 <=50 && resources > 0 && run == 2)
 	{
 		moving = 0;
-		planetl.resources = planetl.resources+1;
+		homePlanet.resources = homePlanet.resources+1;
 		resources = resources -1;
 
 	}
