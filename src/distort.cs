@@ -113,11 +113,11 @@ public class distort : MonoBehaviour
 
     public int pdis;
 
-    public Rect grect = new Rect((float) Screen.width, (float) (Screen.height / 4), 50, 50);
+    public Rect grect = new Rect(Screen.width, Screen.height / 4, 50, 50);
 
-    public Rect rrect = new Rect((float) Screen.width, (float) (Screen.height / 4), 50, 50);
+    public Rect rrect = new Rect(Screen.width, Screen.height / 4, 50, 50);
 
-    public Rect wrect = new Rect((float) Screen.width, (float) (Screen.height / 2), 50, 50);
+    public Rect wrect = new Rect(Screen.width, Screen.height / 2, 50, 50);
 
     public Texture guitop;
 
@@ -166,7 +166,7 @@ public class distort : MonoBehaviour
                 Transform tMin = null;
                 GameObject[] items = taggeds;
                 int i = 0;
-                for (int len = ((Array) items).Length; i < len; i++)
+                for (int len = items.Length; i < len; i++)
                 {
                     GameObject item;
                     item = items[i];
@@ -279,14 +279,14 @@ public class distort : MonoBehaviour
                 {
                     if (selectedplanet && cplanet)
                     {
-                        planetbehave select1 = (planetbehave) selectedplanet.GetComponent("planetbehave");
-                        planetbehave cs1 = (planetbehave) cplanet.GetComponent("planetbehave");
+                        planetbehave selected = (planetbehave) selectedplanet.GetComponent("planetbehave");
+                        planetbehave target = (planetbehave) cplanet.GetComponent("planetbehave");
                         // Only planets with intelligence 4 or less can be gathered from. The flow
                         // closes whether or not the order is accepted.
-                        if (cs1.intel <= 4)
+                        if (target.intel <= 4)
                         {
                             cselect = 0;
-                            select1.colop = cplanet;
+                            selected.colop = cplanet;
                         }
                         else 
                             showerror = 1;
@@ -307,16 +307,16 @@ public class distort : MonoBehaviour
                 {
                     if (selectedplanet && wplanet)
                     {
-                        planetbehave sc1 = (planetbehave) selectedplanet.GetComponent("planetbehave");
-                        planetbehave sc2 = (planetbehave) wplanet.GetComponent("planetbehave");
+                        planetbehave attacker = (planetbehave) selectedplanet.GetComponent("planetbehave");
+                        planetbehave defender = (planetbehave) wplanet.GetComponent("planetbehave");
                         // War needs a target with intelligence 5 or more. Both planets point pwar
                         // at each other, and the enemy flags split them into opposite sides.
-                        if (sc2.intel >= 5)
+                        if (defender.intel >= 5)
                         {
-                            sc1.pwar = wplanet;
-                            sc2.pwar = selectedplanet;
-                            sc2.enemy = 0;
-                            sc1.enemy = 1;
+                            attacker.pwar = wplanet;
+                            defender.pwar = selectedplanet;
+                            defender.enemy = 0;
+                            attacker.enemy = 1;
                             // wselect is reset only on success, so after an error the confirm
                             // dialog stays open.
                             wselect = 0;
@@ -449,8 +449,7 @@ public class distort : MonoBehaviour
             // lookups.
             planetbehave script = (planetbehave) selectedplanet.GetComponent("planetbehave");
             spname = script.pname;
-            Transform s = null;
-            s = script.sun;
+            Transform planetSun = script.sun;
             spsize = script.sizes;
             sppop = script.life;
             spcol = script.colonizeing;
@@ -459,18 +458,18 @@ public class distort : MonoBehaviour
             spint = script.intel;
             spres = script.resources;
             // Draws a line from the selected planet to its own sun. script.sun must be set, or
-            // s.position fails.
-            LineRenderer l1 = (LineRenderer) GetComponent(typeof(LineRenderer));
-            l1.SetPosition(0, selectedplanet.position);
-            l1.SetPosition(1, s.position);
+            // planetSun.position fails.
+            LineRenderer line = (LineRenderer) GetComponent(typeof(LineRenderer));
+            line.SetPosition(0, selectedplanet.position);
+            line.SetPosition(1, planetSun.position);
         }
         if (!selectedplanet)
         {
             // With nothing selected both ends sit on the sun, so the line has zero length and
             // cannot be seen.
-            LineRenderer l2 = (LineRenderer) GetComponent(typeof(LineRenderer));
-            l2.SetPosition(0, sun.position);
-            l2.SetPosition(1, sun.position);
+            LineRenderer line = (LineRenderer) GetComponent(typeof(LineRenderer));
+            line.SetPosition(0, sun.position);
+            line.SetPosition(1, sun.position);
         }
         camdiff = (int) (cam.camera.transform.position.y - transform.position.y);
         // tmove counts selector taps and tmt counts frames since the first one. Two taps within 10
