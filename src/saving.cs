@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using UnityEngine;
-using Boo.Lang.Runtime;
 using UnityScript.Lang;
 
 /// <summary>
@@ -91,7 +90,7 @@ public class saving : MonoBehaviour
 		loadd = "save/load.txt";
 		// This is the fixed height given to every planet and asteroid on load. Saves keep only x
 		// and z, so a loaded body always sits at y = -476.0171.
-		x2 = (float)-476.0171;
+		x2 = -476.0171f;
 	}
 
 	/// <summary>
@@ -117,10 +116,10 @@ public class saving : MonoBehaviour
 	public virtual void saveld()
 	{
 		StreamWriter w = new StreamWriter(Application.persistentDataPath + "/save/loadgame.txt");
-		((TextWriter)w).WriteLine(RuntimeServices.op_Addition("", "\n"));
-		((TextWriter)w).WriteLine(RuntimeServices.op_Addition("", "\n"));
-		((StreamWriter)w).Flush();
-		((StreamWriter)w).Close();
+		w.WriteLine("\n");
+		w.WriteLine("\n");
+		w.Flush();
+		w.Close();
 	}
 
 	/// <summary>
@@ -344,16 +343,16 @@ public class saving : MonoBehaviour
 	{
 		StreamWriter w = new StreamWriter(saved3);
 		spawnscript spawnscript2 = (spawnscript)(spawn1.GetComponent(typeof(spawnscript)));
-		((TextWriter)w).WriteLine(RuntimeServices.op_Addition(RuntimeServices.op_Addition("", spawnscript2.spawning), "\n"));
-		((TextWriter)w).WriteLine(RuntimeServices.op_Addition(RuntimeServices.op_Addition("", spawnscript2.spawntimer), "\n"));
-		((TextWriter)w).WriteLine(RuntimeServices.op_Addition(RuntimeServices.op_Addition("", spawnscript2.maxammount), "\n"));
-		((TextWriter)w).WriteLine(RuntimeServices.op_Addition(RuntimeServices.op_Addition("", spawnscript2.spawnrate), "\n"));
-		((TextWriter)w).WriteLine(RuntimeServices.op_Addition(RuntimeServices.op_Addition("", spawnscript2.maxrocks), "\n"));
-		((TextWriter)w).WriteLine(RuntimeServices.op_Addition(RuntimeServices.op_Addition("", spawnscript2.currentrocks), "\n"));
-		((TextWriter)w).WriteLine(RuntimeServices.op_Addition(RuntimeServices.op_Addition("", spawnscript2.maxplanets), "\n"));
-		((TextWriter)w).WriteLine(RuntimeServices.op_Addition(RuntimeServices.op_Addition("", spawnscript2.currentplanets), "\n"));
-		((StreamWriter)w).Flush();
-		((StreamWriter)w).Close();
+		w.WriteLine(spawnscript2.spawning + "\n");
+		w.WriteLine(spawnscript2.spawntimer + "\n");
+		w.WriteLine(spawnscript2.maxammount + "\n");
+		w.WriteLine(spawnscript2.spawnrate + "\n");
+		w.WriteLine(spawnscript2.maxrocks + "\n");
+		w.WriteLine(spawnscript2.currentrocks + "\n");
+		w.WriteLine(spawnscript2.maxplanets + "\n");
+		w.WriteLine(spawnscript2.currentplanets + "\n");
+		w.Flush();
+		w.Close();
 	}
 
 	/// <summary>
@@ -363,16 +362,16 @@ public class saving : MonoBehaviour
 	{
 		StreamWriter w = new StreamWriter(saved4);
 		spawnscript spawnscript2 = (spawnscript)(spawn2.GetComponent(typeof(spawnscript)));
-		((TextWriter)w).WriteLine(RuntimeServices.op_Addition(RuntimeServices.op_Addition("", spawnscript2.spawning), "\n"));
-		((TextWriter)w).WriteLine(RuntimeServices.op_Addition(RuntimeServices.op_Addition("", spawnscript2.spawntimer), "\n"));
-		((TextWriter)w).WriteLine(RuntimeServices.op_Addition(RuntimeServices.op_Addition("", spawnscript2.maxammount), "\n"));
-		((TextWriter)w).WriteLine(RuntimeServices.op_Addition(RuntimeServices.op_Addition("", spawnscript2.spawnrate), "\n"));
-		((TextWriter)w).WriteLine(RuntimeServices.op_Addition(RuntimeServices.op_Addition("", spawnscript2.maxrocks), "\n"));
-		((TextWriter)w).WriteLine(RuntimeServices.op_Addition(RuntimeServices.op_Addition("", spawnscript2.currentrocks), "\n"));
-		((TextWriter)w).WriteLine(RuntimeServices.op_Addition(RuntimeServices.op_Addition("", spawnscript2.maxplanets), "\n"));
-		((TextWriter)w).WriteLine(RuntimeServices.op_Addition(RuntimeServices.op_Addition("", spawnscript2.currentplanets), "\n"));
-		((StreamWriter)w).Flush();
-		((StreamWriter)w).Close();
+		w.WriteLine(spawnscript2.spawning + "\n");
+		w.WriteLine(spawnscript2.spawntimer + "\n");
+		w.WriteLine(spawnscript2.maxammount + "\n");
+		w.WriteLine(spawnscript2.spawnrate + "\n");
+		w.WriteLine(spawnscript2.maxrocks + "\n");
+		w.WriteLine(spawnscript2.currentrocks + "\n");
+		w.WriteLine(spawnscript2.maxplanets + "\n");
+		w.WriteLine(spawnscript2.currentplanets + "\n");
+		w.Flush();
+		w.Close();
 	}
 
 	/// <summary>
@@ -382,16 +381,16 @@ public class saving : MonoBehaviour
 	{
 		StreamWriter w = new StreamWriter(saved5);
 		spawnscript spawnscript2 = (spawnscript)(spawn3.GetComponent(typeof(spawnscript)));
-		((TextWriter)w).WriteLine(RuntimeServices.op_Addition(RuntimeServices.op_Addition("", spawnscript2.spawning), "\n"));
-		((TextWriter)w).WriteLine(RuntimeServices.op_Addition(RuntimeServices.op_Addition("", spawnscript2.spawntimer), "\n"));
-		((TextWriter)w).WriteLine(RuntimeServices.op_Addition(RuntimeServices.op_Addition("", spawnscript2.maxammount), "\n"));
-		((TextWriter)w).WriteLine(RuntimeServices.op_Addition(RuntimeServices.op_Addition("", spawnscript2.spawnrate), "\n"));
-		((TextWriter)w).WriteLine(RuntimeServices.op_Addition(RuntimeServices.op_Addition("", spawnscript2.maxrocks), "\n"));
-		((TextWriter)w).WriteLine(RuntimeServices.op_Addition(RuntimeServices.op_Addition("", spawnscript2.currentrocks), "\n"));
-		((TextWriter)w).WriteLine(RuntimeServices.op_Addition(RuntimeServices.op_Addition("", spawnscript2.maxplanets), "\n"));
-		((TextWriter)w).WriteLine(RuntimeServices.op_Addition(RuntimeServices.op_Addition("", spawnscript2.currentplanets), "\n"));
-		((StreamWriter)w).Flush();
-		((StreamWriter)w).Close();
+		w.WriteLine(spawnscript2.spawning + "\n");
+		w.WriteLine(spawnscript2.spawntimer + "\n");
+		w.WriteLine(spawnscript2.maxammount + "\n");
+		w.WriteLine(spawnscript2.spawnrate + "\n");
+		w.WriteLine(spawnscript2.maxrocks + "\n");
+		w.WriteLine(spawnscript2.currentrocks + "\n");
+		w.WriteLine(spawnscript2.maxplanets + "\n");
+		w.WriteLine(spawnscript2.currentplanets + "\n");
+		w.Flush();
+		w.Close();
 	}
 
 	/// <summary>
@@ -401,16 +400,16 @@ public class saving : MonoBehaviour
 	{
 		StreamWriter w = new StreamWriter(saved6);
 		spawnscript spawnscript2 = (spawnscript)(spawn4.GetComponent(typeof(spawnscript)));
-		((TextWriter)w).WriteLine(RuntimeServices.op_Addition(RuntimeServices.op_Addition("", spawnscript2.spawning), "\n"));
-		((TextWriter)w).WriteLine(RuntimeServices.op_Addition(RuntimeServices.op_Addition("", spawnscript2.spawntimer), "\n"));
-		((TextWriter)w).WriteLine(RuntimeServices.op_Addition(RuntimeServices.op_Addition("", spawnscript2.maxammount), "\n"));
-		((TextWriter)w).WriteLine(RuntimeServices.op_Addition(RuntimeServices.op_Addition("", spawnscript2.spawnrate), "\n"));
-		((TextWriter)w).WriteLine(RuntimeServices.op_Addition(RuntimeServices.op_Addition("", spawnscript2.maxrocks), "\n"));
-		((TextWriter)w).WriteLine(RuntimeServices.op_Addition(RuntimeServices.op_Addition("", spawnscript2.currentrocks), "\n"));
-		((TextWriter)w).WriteLine(RuntimeServices.op_Addition(RuntimeServices.op_Addition("", spawnscript2.maxplanets), "\n"));
-		((TextWriter)w).WriteLine(RuntimeServices.op_Addition(RuntimeServices.op_Addition("", spawnscript2.currentplanets), "\n"));
-		((StreamWriter)w).Flush();
-		((StreamWriter)w).Close();
+		w.WriteLine(spawnscript2.spawning + "\n");
+		w.WriteLine(spawnscript2.spawntimer + "\n");
+		w.WriteLine(spawnscript2.maxammount + "\n");
+		w.WriteLine(spawnscript2.spawnrate + "\n");
+		w.WriteLine(spawnscript2.maxrocks + "\n");
+		w.WriteLine(spawnscript2.currentrocks + "\n");
+		w.WriteLine(spawnscript2.maxplanets + "\n");
+		w.WriteLine(spawnscript2.currentplanets + "\n");
+		w.Flush();
+		w.Close();
 	}
 
 	/// <summary>
@@ -420,15 +419,15 @@ public class saving : MonoBehaviour
 	{
 		StreamWriter w = new StreamWriter(saved7);
 		suns suns2 = (suns)(sun.GetComponent(typeof(suns)));
-		((TextWriter)w).WriteLine(RuntimeServices.op_Addition(RuntimeServices.op_Addition("", suns2.sunhealth), "\n"));
-		((TextWriter)w).WriteLine(RuntimeServices.op_Addition(RuntimeServices.op_Addition("", suns2.years), "\n"));
-		((TextWriter)w).WriteLine(RuntimeServices.op_Addition(RuntimeServices.op_Addition("", suns2.yeartimer), "\n"));
-		((TextWriter)w).WriteLine(RuntimeServices.op_Addition(RuntimeServices.op_Addition("", suns2.binary), "\n"));
-		((TextWriter)w).WriteLine(RuntimeServices.op_Addition(RuntimeServices.op_Addition("", suns2.sun1type), "\n"));
-		((TextWriter)w).WriteLine(RuntimeServices.op_Addition(RuntimeServices.op_Addition("", suns2.sun2type), "\n"));
-		((TextWriter)w).WriteLine(RuntimeServices.op_Addition(RuntimeServices.op_Addition("", suns2.backgroundtype), "\n"));
-		((StreamWriter)w).Flush();
-		((StreamWriter)w).Close();
+		w.WriteLine(suns2.sunhealth + "\n");
+		w.WriteLine(suns2.years + "\n");
+		w.WriteLine(suns2.yeartimer + "\n");
+		w.WriteLine(suns2.binary + "\n");
+		w.WriteLine(suns2.sun1type + "\n");
+		w.WriteLine(suns2.sun2type + "\n");
+		w.WriteLine(suns2.backgroundtype + "\n");
+		w.Flush();
+		w.Close();
 	}
 
 	/// <summary>
@@ -439,24 +438,24 @@ public class saving : MonoBehaviour
 	{
 		pla2 = GameObject.FindGameObjectsWithTag("planet");
 		StreamWriter w = new StreamWriter(saved2);
-		GameObject gameObject;
+		GameObject body;
 		for (int i = 0; i < pla2.Length; i++)
 		{
-			gameObject = pla2[i];
-			planetbehave planetbehave2 = (planetbehave)gameObject.GetComponent(typeof(planetbehave));
-			((TextWriter)w).WriteLine("---");
-			((TextWriter)w).WriteLine(RuntimeServices.op_Addition(RuntimeServices.op_Addition("", gameObject.transform.position.x), "\n"));
-			((TextWriter)w).WriteLine(RuntimeServices.op_Addition(RuntimeServices.op_Addition("", gameObject.transform.position.z), "\n"));
-			((TextWriter)w).WriteLine(RuntimeServices.op_Addition(RuntimeServices.op_Addition("", planetbehave2.health), "\n"));
-			((TextWriter)w).WriteLine(RuntimeServices.op_Addition(RuntimeServices.op_Addition("", planetbehave2.astt), "\n"));
-			((TextWriter)w).WriteLine(RuntimeServices.op_Addition(RuntimeServices.op_Addition("", planetbehave2.sizes), "\n"));
-			((TextWriter)w).WriteLine(RuntimeServices.op_Addition(RuntimeServices.op_Addition("", ((Component)gameObject.transform).name), "\n"));
-			((TextWriter)w).WriteLine(RuntimeServices.op_Addition(RuntimeServices.op_Addition("", gameObject.transform.eulerAngles.x), "\n"));
-			((TextWriter)w).WriteLine(RuntimeServices.op_Addition(RuntimeServices.op_Addition("", gameObject.transform.eulerAngles.y), "\n"));
-			((TextWriter)w).WriteLine(RuntimeServices.op_Addition(RuntimeServices.op_Addition("", gameObject.transform.eulerAngles.z), "\n"));
+			body = pla2[i];
+			planetbehave planetbehave2 = (planetbehave)body.GetComponent(typeof(planetbehave));
+			w.WriteLine("---");
+			w.WriteLine(body.transform.position.x + "\n");
+			w.WriteLine(body.transform.position.z + "\n");
+			w.WriteLine(planetbehave2.health + "\n");
+			w.WriteLine(planetbehave2.astt + "\n");
+			w.WriteLine(planetbehave2.sizes + "\n");
+			w.WriteLine(body.transform.name + "\n");
+			w.WriteLine(body.transform.eulerAngles.x + "\n");
+			w.WriteLine(body.transform.eulerAngles.y + "\n");
+			w.WriteLine(body.transform.eulerAngles.z + "\n");
 		}
-		((StreamWriter)w).Flush();
-		((StreamWriter)w).Close();
+		w.Flush();
+		w.Close();
 	}
 
 	/// <summary>
@@ -470,63 +469,63 @@ public class saving : MonoBehaviour
 		// instantiates nothing.
 		pla = GameObject.FindGameObjectsWithTag("planet2");
 		StreamWriter w = new StreamWriter(save1);
-		GameObject gameObject;
+		GameObject body;
 		for (int i = 0; i < pla.Length; i++)
 		{
-			gameObject = pla[i];
-			planetbehave planetbehave2 = (planetbehave)gameObject.GetComponent(typeof(planetbehave));
-			((TextWriter)w).WriteLine("---");
-			((TextWriter)w).WriteLine(RuntimeServices.op_Addition(RuntimeServices.op_Addition("", gameObject.transform.position.x), "\n"));
-			((TextWriter)w).WriteLine(RuntimeServices.op_Addition(RuntimeServices.op_Addition("", gameObject.transform.position.z), "\n"));
-			((TextWriter)w).WriteLine(RuntimeServices.op_Addition(RuntimeServices.op_Addition("", planetbehave2.pname), "\n"));
-			((TextWriter)w).WriteLine(RuntimeServices.op_Addition(RuntimeServices.op_Addition("", planetbehave2.health), "\n"));
-			((TextWriter)w).WriteLine(RuntimeServices.op_Addition(RuntimeServices.op_Addition("", planetbehave2.pcolor), "\n"));
-			((TextWriter)w).WriteLine(RuntimeServices.op_Addition(RuntimeServices.op_Addition("", planetbehave2.life), "\n"));
-			((TextWriter)w).WriteLine(RuntimeServices.op_Addition(RuntimeServices.op_Addition("", planetbehave2.enemy), "\n"));
-			((TextWriter)w).WriteLine(RuntimeServices.op_Addition(RuntimeServices.op_Addition("", planetbehave2.slife), "\n"));
-			((TextWriter)w).WriteLine(RuntimeServices.op_Addition(RuntimeServices.op_Addition("", planetbehave2.intel), "\n"));
-			((TextWriter)w).WriteLine(RuntimeServices.op_Addition(RuntimeServices.op_Addition("", planetbehave2.atwar), "\n"));
-			((TextWriter)w).WriteLine(RuntimeServices.op_Addition(RuntimeServices.op_Addition("", planetbehave2.lastattacker), "\n"));
-			((TextWriter)w).WriteLine(RuntimeServices.op_Addition(RuntimeServices.op_Addition("", planetbehave2.resources), "\n"));
-			((TextWriter)w).WriteLine(RuntimeServices.op_Addition(RuntimeServices.op_Addition("", planetbehave2.rtimer), "\n"));
-			((TextWriter)w).WriteLine(RuntimeServices.op_Addition(RuntimeServices.op_Addition("", planetbehave2.ptimer), "\n"));
-			((TextWriter)w).WriteLine(RuntimeServices.op_Addition(RuntimeServices.op_Addition("", planetbehave2.rtime), "\n"));
-			((TextWriter)w).WriteLine(RuntimeServices.op_Addition(RuntimeServices.op_Addition("", planetbehave2.ptime), "\n"));
-			((TextWriter)w).WriteLine(RuntimeServices.op_Addition(RuntimeServices.op_Addition("", planetbehave2.inteltimer), "\n"));
-			((TextWriter)w).WriteLine(RuntimeServices.op_Addition(RuntimeServices.op_Addition("", planetbehave2.inteltime), "\n"));
-			((TextWriter)w).WriteLine(RuntimeServices.op_Addition(RuntimeServices.op_Addition("", planetbehave2.colonizeing), "\n"));
-			((TextWriter)w).WriteLine(RuntimeServices.op_Addition(RuntimeServices.op_Addition("", planetbehave2.colopname), "\n"));
-			((TextWriter)w).WriteLine(RuntimeServices.op_Addition(RuntimeServices.op_Addition("", planetbehave2.tex), "\n"));
-			((TextWriter)w).WriteLine(RuntimeServices.op_Addition(RuntimeServices.op_Addition("", planetbehave2.isplanet), "\n"));
-			((TextWriter)w).WriteLine(RuntimeServices.op_Addition(RuntimeServices.op_Addition("", planetbehave2.collisions), "\n"));
-			((TextWriter)w).WriteLine(RuntimeServices.op_Addition(RuntimeServices.op_Addition("", planetbehave2.camdiff), "\n"));
-			((TextWriter)w).WriteLine(RuntimeServices.op_Addition(RuntimeServices.op_Addition("", planetbehave2.sun), "\n"));
-			((TextWriter)w).WriteLine(RuntimeServices.op_Addition(RuntimeServices.op_Addition("", planetbehave2.sizes), "\n"));
-			((TextWriter)w).WriteLine(RuntimeServices.op_Addition(RuntimeServices.op_Addition("", planetbehave2.dis), "\n"));
-			((TextWriter)w).WriteLine(RuntimeServices.op_Addition(RuntimeServices.op_Addition("", planetbehave2.addspeed), "\n"));
-			((TextWriter)w).WriteLine(RuntimeServices.op_Addition(RuntimeServices.op_Addition("", planetbehave2.camdiff2), "\n"));
-			((TextWriter)w).WriteLine(RuntimeServices.op_Addition(RuntimeServices.op_Addition("", planetbehave2.sdist), "\n"));
-			((TextWriter)w).WriteLine(RuntimeServices.op_Addition(RuntimeServices.op_Addition("", planetbehave2.vel), "\n"));
-			((TextWriter)w).WriteLine(RuntimeServices.op_Addition(RuntimeServices.op_Addition("", planetbehave2.minsize), "\n"));
-			((TextWriter)w).WriteLine(RuntimeServices.op_Addition(RuntimeServices.op_Addition("", planetbehave2.maxsize), "\n"));
-			((TextWriter)w).WriteLine(RuntimeServices.op_Addition(RuntimeServices.op_Addition("", planetbehave2.ppos), "\n"));
-			((TextWriter)w).WriteLine(RuntimeServices.op_Addition(RuntimeServices.op_Addition("", planetbehave2.orbittime), "\n"));
-			((TextWriter)w).WriteLine(RuntimeServices.op_Addition(RuntimeServices.op_Addition("", planetbehave2.lastpos), "\n"));
-			((TextWriter)w).WriteLine(RuntimeServices.op_Addition(RuntimeServices.op_Addition("", planetbehave2.collidname), "\n"));
-			((TextWriter)w).WriteLine(RuntimeServices.op_Addition(RuntimeServices.op_Addition("", planetbehave2.otime), "\n"));
-			((TextWriter)w).WriteLine(RuntimeServices.op_Addition(RuntimeServices.op_Addition("", planetbehave2.msundis), "\n"));
-			((TextWriter)w).WriteLine(RuntimeServices.op_Addition(RuntimeServices.op_Addition("", planetbehave2.motime), "\n"));
-			((TextWriter)w).WriteLine(RuntimeServices.op_Addition(RuntimeServices.op_Addition("", planetbehave2.ctp), "\n"));
-			((TextWriter)w).WriteLine(RuntimeServices.op_Addition(RuntimeServices.op_Addition("", planetbehave2.astt), "\n"));
-			((TextWriter)w).WriteLine(RuntimeServices.op_Addition(RuntimeServices.op_Addition("", gameObject.transform.rotation), "\n"));
-			((TextWriter)w).WriteLine(RuntimeServices.op_Addition(RuntimeServices.op_Addition("", gameObject.name), "\n"));
-			((TextWriter)w).WriteLine(RuntimeServices.op_Addition(RuntimeServices.op_Addition("", planetbehave2.pwarn), "\n"));
-			((TextWriter)w).WriteLine(RuntimeServices.op_Addition(RuntimeServices.op_Addition("", gameObject.transform.eulerAngles.x), "\n"));
-			((TextWriter)w).WriteLine(RuntimeServices.op_Addition(RuntimeServices.op_Addition("", gameObject.transform.eulerAngles.y), "\n"));
-			((TextWriter)w).WriteLine(RuntimeServices.op_Addition(RuntimeServices.op_Addition("", gameObject.transform.eulerAngles.z), "\n"));
+			body = pla[i];
+			planetbehave planetbehave2 = (planetbehave)body.GetComponent(typeof(planetbehave));
+			w.WriteLine("---");
+			w.WriteLine(body.transform.position.x + "\n");
+			w.WriteLine(body.transform.position.z + "\n");
+			w.WriteLine(planetbehave2.pname + "\n");
+			w.WriteLine(planetbehave2.health + "\n");
+			w.WriteLine(planetbehave2.pcolor + "\n");
+			w.WriteLine(planetbehave2.life + "\n");
+			w.WriteLine(planetbehave2.enemy + "\n");
+			w.WriteLine(planetbehave2.slife + "\n");
+			w.WriteLine(planetbehave2.intel + "\n");
+			w.WriteLine(planetbehave2.atwar + "\n");
+			w.WriteLine(planetbehave2.lastattacker + "\n");
+			w.WriteLine(planetbehave2.resources + "\n");
+			w.WriteLine(planetbehave2.rtimer + "\n");
+			w.WriteLine(planetbehave2.ptimer + "\n");
+			w.WriteLine(planetbehave2.rtime + "\n");
+			w.WriteLine(planetbehave2.ptime + "\n");
+			w.WriteLine(planetbehave2.inteltimer + "\n");
+			w.WriteLine(planetbehave2.inteltime + "\n");
+			w.WriteLine(planetbehave2.colonizeing + "\n");
+			w.WriteLine(planetbehave2.colopname + "\n");
+			w.WriteLine(planetbehave2.tex + "\n");
+			w.WriteLine(planetbehave2.isplanet + "\n");
+			w.WriteLine(planetbehave2.collisions + "\n");
+			w.WriteLine(planetbehave2.camdiff + "\n");
+			w.WriteLine(planetbehave2.sun + "\n");
+			w.WriteLine(planetbehave2.sizes + "\n");
+			w.WriteLine(planetbehave2.dis + "\n");
+			w.WriteLine(planetbehave2.addspeed + "\n");
+			w.WriteLine(planetbehave2.camdiff2 + "\n");
+			w.WriteLine(planetbehave2.sdist + "\n");
+			w.WriteLine(planetbehave2.vel + "\n");
+			w.WriteLine(planetbehave2.minsize + "\n");
+			w.WriteLine(planetbehave2.maxsize + "\n");
+			w.WriteLine(planetbehave2.ppos + "\n");
+			w.WriteLine(planetbehave2.orbittime + "\n");
+			w.WriteLine(planetbehave2.lastpos + "\n");
+			w.WriteLine(planetbehave2.collidname + "\n");
+			w.WriteLine(planetbehave2.otime + "\n");
+			w.WriteLine(planetbehave2.msundis + "\n");
+			w.WriteLine(planetbehave2.motime + "\n");
+			w.WriteLine(planetbehave2.ctp + "\n");
+			w.WriteLine(planetbehave2.astt + "\n");
+			w.WriteLine(body.transform.rotation + "\n");
+			w.WriteLine(body.name + "\n");
+			w.WriteLine(planetbehave2.pwarn + "\n");
+			w.WriteLine(body.transform.eulerAngles.x + "\n");
+			w.WriteLine(body.transform.eulerAngles.y + "\n");
+			w.WriteLine(body.transform.eulerAngles.z + "\n");
 		}
-		((StreamWriter)w).Flush();
-		((StreamWriter)w).Close();
+		w.Flush();
+		w.Close();
 	}
 
 	/// <summary>
@@ -573,15 +572,15 @@ public class saving : MonoBehaviour
 				// The Euler angles are saved at indices 91, 93 and 95 and are cut to whole
 				// degrees. The eulerAngles assignment after Instantiate is what sets the final
 				// orientation.
-				vector.x = (float)UnityBuiltins.parseInt(UnityBuiltins.parseFloat(array2[91]));
-				vector.y = (float)UnityBuiltins.parseInt(UnityBuiltins.parseFloat(array2[93]));
-				vector.z = (float)UnityBuiltins.parseInt(UnityBuiltins.parseFloat(array2[95]));
-				quaternion.x = (float)UnityBuiltins.parseInt(UnityBuiltins.parseFloat(array2[91]));
-				quaternion.y = (float)UnityBuiltins.parseInt(UnityBuiltins.parseFloat(array2[93]));
-				quaternion.z = (float)UnityBuiltins.parseInt(UnityBuiltins.parseFloat(array2[95]));
-				planet = (Transform)Instantiate(asttt, new Vector3((float)x1, x2, (float)x3), quaternion);
-				((Component)planet).transform.eulerAngles = vector;
-				planetbehave planetbehave2 = (planetbehave)(((Component)planet).GetComponent(typeof(planetbehave)));
+				vector.x = UnityBuiltins.parseInt(UnityBuiltins.parseFloat(array2[91]));
+				vector.y = UnityBuiltins.parseInt(UnityBuiltins.parseFloat(array2[93]));
+				vector.z = UnityBuiltins.parseInt(UnityBuiltins.parseFloat(array2[95]));
+				quaternion.x = UnityBuiltins.parseInt(UnityBuiltins.parseFloat(array2[91]));
+				quaternion.y = UnityBuiltins.parseInt(UnityBuiltins.parseFloat(array2[93]));
+				quaternion.z = UnityBuiltins.parseInt(UnityBuiltins.parseFloat(array2[95]));
+				planet = (Transform)Instantiate(asttt, new Vector3(x1, x2, x3), quaternion);
+				planet.eulerAngles = vector;
+				planetbehave planetbehave2 = (planetbehave)planet.GetComponent(typeof(planetbehave));
 				planetbehave2.pname = array2[5];
 				planetbehave2.health = int.Parse(array2[7]);
 				planetbehave2.pcolor = ParseColor(array2[9]);
@@ -627,7 +626,7 @@ public class saving : MonoBehaviour
 				planetbehave2.pwarf = array2[89];
 				// Index 87 is the GameObject name. It sets both pnam and the new transform's name.
 				planetbehave2.pnam = array2[87];
-				((Component)((Component)planet).transform).name = array2[87];
+				planet.name = array2[87];
 			}
 		}
 	}
@@ -650,7 +649,7 @@ public class saving : MonoBehaviour
 		{
 			sr2 = File.OpenText(Application.persistentDataPath + "/save/spawn13.txt");
 		}
-		spawnscript spawnscript2 = (spawnscript)(((Component)spawn1).GetComponent("spawnscript"));
+		spawnscript spawnscript2 = (spawnscript)spawn1.GetComponent("spawnscript");
 		string s = sr2.ReadToEnd();
 		sr2.Close();
 		string[] array = ((s).Split(new char[]{"\n"[0]}));
@@ -681,7 +680,7 @@ public class saving : MonoBehaviour
 		{
 			sr6 = File.OpenText(Application.persistentDataPath + "/save/spawn23.txt");
 		}
-		spawnscript spawnscript2 = (spawnscript)(((Component)spawn2).GetComponent("spawnscript"));
+		spawnscript spawnscript2 = (spawnscript)spawn2.GetComponent("spawnscript");
 		string s = sr6.ReadToEnd();
 		sr6.Close();
 		string[] array = ((s).Split(new char[]{"\n"[0]}));
@@ -712,7 +711,7 @@ public class saving : MonoBehaviour
 		{
 			sr4 = File.OpenText(Application.persistentDataPath + "/save/spawn33.txt");
 		}
-		spawnscript spawnscript2 = (spawnscript)(((Component)spawn3).GetComponent("spawnscript"));
+		spawnscript spawnscript2 = (spawnscript)spawn3.GetComponent("spawnscript");
 		string s = sr4.ReadToEnd();
 		sr4.Close();
 		string[] array = ((s).Split(new char[]{"\n"[0]}));
@@ -743,7 +742,7 @@ public class saving : MonoBehaviour
 		{
 			sr5 = File.OpenText(Application.persistentDataPath + "/save/spawn43.txt");
 		}
-		spawnscript spawnscript2 = (spawnscript)(((Component)spawn4).GetComponent("spawnscript"));
+		spawnscript spawnscript2 = (spawnscript)spawn4.GetComponent("spawnscript");
 		string s = sr5.ReadToEnd();
 		sr5.Close();
 		string[] array = ((s).Split(new char[]{"\n"[0]}));
@@ -774,7 +773,7 @@ public class saving : MonoBehaviour
 		{
 			sr10 = File.OpenText(Application.persistentDataPath + "/save/sun3.txt");
 		}
-		suns suns2 = (suns)(((Component)sun).GetComponent(typeof(suns)));
+		suns suns2 = (suns)sun.GetComponent(typeof(suns));
 		string s = sr10.ReadToEnd();
 		sr10.Close();
 		string[] array = ((s).Split(new char[]{"\n"[0]}));
@@ -822,23 +821,23 @@ public class saving : MonoBehaviour
 				az = UnityBuiltins.parseInt(UnityBuiltins.parseFloat(array2[3]));
 				Quaternion quaternion = default(Quaternion);
 				Vector3 vector = default(Vector3);
-				quaternion.y = (float)UnityBuiltins.parseInt(UnityBuiltins.parseFloat(array2[15]));
-				quaternion.x = (float)UnityBuiltins.parseInt(UnityBuiltins.parseFloat(array2[13]));
-				quaternion.z = (float)UnityBuiltins.parseInt(UnityBuiltins.parseFloat(array2[17]));
-				vector.y = (float)UnityBuiltins.parseInt(UnityBuiltins.parseFloat(array2[15]));
-				vector.x = (float)UnityBuiltins.parseInt(UnityBuiltins.parseFloat(array2[13]));
-				vector.z = (float)UnityBuiltins.parseInt(UnityBuiltins.parseFloat(array2[17]));
+				quaternion.y = UnityBuiltins.parseInt(UnityBuiltins.parseFloat(array2[15]));
+				quaternion.x = UnityBuiltins.parseInt(UnityBuiltins.parseFloat(array2[13]));
+				quaternion.z = UnityBuiltins.parseInt(UnityBuiltins.parseFloat(array2[17]));
+				vector.y = UnityBuiltins.parseInt(UnityBuiltins.parseFloat(array2[15]));
+				vector.x = UnityBuiltins.parseInt(UnityBuiltins.parseFloat(array2[13]));
+				vector.z = UnityBuiltins.parseInt(UnityBuiltins.parseFloat(array2[17]));
 				// Like planets, an asteroid keeps only whole-unit x and z and gets the fixed
 				// height x2.
-				astr = (Transform)Instantiate(ast, new Vector3((float)ax, x2, (float)az), quaternion);
-				((Component)astr).transform.eulerAngles = vector;
-				planetbehave planetbehave2 = (planetbehave)(((Component)astr).GetComponent(typeof(planetbehave)));
+				astr = (Transform)Instantiate(ast, new Vector3(ax, x2, az), quaternion);
+				astr.eulerAngles = vector;
+				planetbehave planetbehave2 = (planetbehave)astr.GetComponent(typeof(planetbehave));
 				planetbehave2.health = int.Parse(array2[5]);
 				planetbehave2.astt = int.Parse(array2[7]);
 				planetbehave2.sizes = int.Parse(array2[9]);
-				((Component)((Component)astr).transform).name = array2[11];
+				astr.name = array2[11];
 				planetbehave2.pnam = array2[11];
-				((Component)planetbehave2.planet).active = false;
+				planetbehave2.planet.active = false;
 			}
 		}
 	}
@@ -859,7 +858,7 @@ public class saving : MonoBehaviour
 		{
 			// Color's indexer maps 0 to 3 to r, g, b and a. Leading spaces left after splitting on
 			// commas are accepted by float.Parse.
-			result[i] = (float)float.Parse(array[i]);
+			result[i] = float.Parse(array[i]);
 		}
 		return result;
 	}
