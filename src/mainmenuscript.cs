@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 [Serializable]
@@ -168,7 +167,7 @@ public class mainmenuscript : MonoBehaviour
 		music = 1;
 		// When the file is missing, tutorial stays 0 and the first visit to the setup screen asks
 		// about the tutorial.
-		if (File.Exists(RuntimeServices.op_Addition(Application.persistentDataPath, "/save/tutorialdone.txt")))
+		if (File.Exists(Application.persistentDataPath + "/save/tutorialdone.txt"))
 		{
 			loadtut();
 		}
@@ -223,43 +222,39 @@ public class mainmenuscript : MonoBehaviour
 			Application.LoadLevel("System");
 		}
 		// The paths are rebuilt every frame. All three slots share the same load.txt path.
-		s1saved2 = RuntimeServices.op_Addition(Application.persistentDataPath, "/save/astroids.txt");
-		s1save1 = RuntimeServices.op_Addition(Application.persistentDataPath, "/save/planets.txt");
-		s1loadd = RuntimeServices.op_Addition(Application.persistentDataPath, "/save/load.txt");
-		s1saved3 = RuntimeServices.op_Addition(Application.persistentDataPath, "/save/spawn1.txt");
-		s1saved4 = RuntimeServices.op_Addition(Application.persistentDataPath, "/save/spawn2.txt");
-		s1saved5 = RuntimeServices.op_Addition(Application.persistentDataPath, "/save/spawn3.txt");
-		s1saved6 = RuntimeServices.op_Addition(Application.persistentDataPath, "/save/spawn4.txt");
-		s1saved7 = RuntimeServices.op_Addition(Application.persistentDataPath, "/save/sun.txt");
-		s2saved2 = RuntimeServices.op_Addition(Application.persistentDataPath, "/save/astroids2.txt");
-		s2save1 = RuntimeServices.op_Addition(Application.persistentDataPath, "/save/planets2.txt");
-		s2loadd = RuntimeServices.op_Addition(Application.persistentDataPath, "/save/load.txt");
-		s2saved3 = RuntimeServices.op_Addition(Application.persistentDataPath, "/save/spawn12.txt");
-		s2saved4 = RuntimeServices.op_Addition(Application.persistentDataPath, "/save/spawn22.txt");
-		s2saved5 = RuntimeServices.op_Addition(Application.persistentDataPath, "/save/spawn32.txt");
-		s2saved6 = RuntimeServices.op_Addition(Application.persistentDataPath, "/save/spawn42.txt");
-		s2saved7 = RuntimeServices.op_Addition(Application.persistentDataPath, "/save/sun2.txt");
-		s3saved2 = RuntimeServices.op_Addition(Application.persistentDataPath, "/save/astroids3.txt");
-		s3save1 = RuntimeServices.op_Addition(Application.persistentDataPath, "/save/planets3.txt");
-		s3loadd = RuntimeServices.op_Addition(Application.persistentDataPath, "/save/load.txt");
-		s3saved3 = RuntimeServices.op_Addition(Application.persistentDataPath, "/save/spawn13.txt");
-		s3saved4 = RuntimeServices.op_Addition(Application.persistentDataPath, "/save/spawn23.txt");
-		s3saved5 = RuntimeServices.op_Addition(Application.persistentDataPath, "/save/spawn33.txt");
-		s3saved6 = RuntimeServices.op_Addition(Application.persistentDataPath, "/save/spawn43.txt");
-		s3saved7 = RuntimeServices.op_Addition(Application.persistentDataPath, "/save/sun3.txt");
+		s1saved2 = Application.persistentDataPath + "/save/astroids.txt";
+		s1save1 = Application.persistentDataPath + "/save/planets.txt";
+		s1loadd = Application.persistentDataPath + "/save/load.txt";
+		s1saved3 = Application.persistentDataPath + "/save/spawn1.txt";
+		s1saved4 = Application.persistentDataPath + "/save/spawn2.txt";
+		s1saved5 = Application.persistentDataPath + "/save/spawn3.txt";
+		s1saved6 = Application.persistentDataPath + "/save/spawn4.txt";
+		s1saved7 = Application.persistentDataPath + "/save/sun.txt";
+		s2saved2 = Application.persistentDataPath + "/save/astroids2.txt";
+		s2save1 = Application.persistentDataPath + "/save/planets2.txt";
+		s2loadd = Application.persistentDataPath + "/save/load.txt";
+		s2saved3 = Application.persistentDataPath + "/save/spawn12.txt";
+		s2saved4 = Application.persistentDataPath + "/save/spawn22.txt";
+		s2saved5 = Application.persistentDataPath + "/save/spawn32.txt";
+		s2saved6 = Application.persistentDataPath + "/save/spawn42.txt";
+		s2saved7 = Application.persistentDataPath + "/save/sun2.txt";
+		s3saved2 = Application.persistentDataPath + "/save/astroids3.txt";
+		s3save1 = Application.persistentDataPath + "/save/planets3.txt";
+		s3loadd = Application.persistentDataPath + "/save/load.txt";
+		s3saved3 = Application.persistentDataPath + "/save/spawn13.txt";
+		s3saved4 = Application.persistentDataPath + "/save/spawn23.txt";
+		s3saved5 = Application.persistentDataPath + "/save/spawn33.txt";
+		s3saved6 = Application.persistentDataPath + "/save/spawn43.txt";
+		s3saved7 = Application.persistentDataPath + "/save/sun3.txt";
 		// A slot counts as present only when all seven of its files exist: asteroids, planets,
 		// four spawn files and sun. load.txt is not checked.
-		object s1Path1 = s1saved2;
-		if (RuntimeServices.ToBool(File.Exists(RuntimeServices.Coerce(s1Path1, typeof(string)) as string)) && File.Exists((RuntimeServices.Coerce(s1save1, typeof(string)) as string)))
+		if (File.Exists((string)s1saved2) && File.Exists((string)s1save1))
 		{
-			object s1Path2 = s1saved3;
-			if (RuntimeServices.ToBool(File.Exists(RuntimeServices.Coerce(s1Path2, typeof(string)) as string)) && File.Exists((RuntimeServices.Coerce(s1saved4, typeof(string)) as string)))
+			if (File.Exists((string)s1saved3) && File.Exists((string)s1saved4))
 			{
-				object s1Path3 = s1saved5;
-				if (RuntimeServices.ToBool(File.Exists(RuntimeServices.Coerce(s1Path3, typeof(string)) as string)) && File.Exists((RuntimeServices.Coerce(s1saved6, typeof(string)) as string)))
+				if (File.Exists((string)s1saved5) && File.Exists((string)s1saved6))
 				{
-					object s1Path4 = s1saved7;
-					if (RuntimeServices.ToBool(File.Exists(RuntimeServices.Coerce(s1Path4, typeof(string)) as string)))
+					if (File.Exists((string)s1saved7))
 					{
 						// The flag is only ever set to 1 here, never cleared, so a slot seen once
 						// stays marked for the life of this object.
@@ -268,34 +263,26 @@ public class mainmenuscript : MonoBehaviour
 				}
 			}
 		}
-		object s2Path1 = s2saved2;
-		if (RuntimeServices.ToBool(File.Exists(RuntimeServices.Coerce(s2Path1, typeof(string)) as string)) && File.Exists((RuntimeServices.Coerce(s2save1, typeof(string)) as string)))
+		if (File.Exists((string)s2saved2) && File.Exists((string)s2save1))
 		{
-			object s2Path2 = s2saved3;
-			if (RuntimeServices.ToBool(File.Exists(RuntimeServices.Coerce(s2Path2, typeof(string)) as string)) && File.Exists((RuntimeServices.Coerce(s2saved4, typeof(string)) as string)))
+			if (File.Exists((string)s2saved3) && File.Exists((string)s2saved4))
 			{
-				object s2Path3 = s2saved5;
-				if (RuntimeServices.ToBool(File.Exists(RuntimeServices.Coerce(s2Path3, typeof(string)) as string)) && File.Exists((RuntimeServices.Coerce(s2saved6, typeof(string)) as string)))
+				if (File.Exists((string)s2saved5) && File.Exists((string)s2saved6))
 				{
-					object s2Path4 = s2saved7;
-					if (RuntimeServices.ToBool(File.Exists(RuntimeServices.Coerce(s2Path4, typeof(string)) as string)))
+					if (File.Exists((string)s2saved7))
 					{
 						sslot2e = 1;
 					}
 				}
 			}
 		}
-		object s3Path1 = s3saved2;
-		if (RuntimeServices.ToBool(File.Exists(RuntimeServices.Coerce(s3Path1, typeof(string)) as string)) && File.Exists((RuntimeServices.Coerce(s3save1, typeof(string)) as string)))
+		if (File.Exists((string)s3saved2) && File.Exists((string)s3save1))
 		{
-			object s3Path2 = s3saved3;
-			if (RuntimeServices.ToBool(File.Exists(RuntimeServices.Coerce(s3Path2, typeof(string)) as string)) && File.Exists((RuntimeServices.Coerce(s3saved4, typeof(string)) as string)))
+			if (File.Exists((string)s3saved3) && File.Exists((string)s3saved4))
 			{
-				object s3Path3 = s3saved5;
-				if (RuntimeServices.ToBool(File.Exists(RuntimeServices.Coerce(s3Path3, typeof(string)) as string)) && File.Exists((RuntimeServices.Coerce(s3saved6, typeof(string)) as string)))
+				if (File.Exists((string)s3saved5) && File.Exists((string)s3saved6))
 				{
-					object s3Path4 = s3saved7;
-					if (RuntimeServices.ToBool(File.Exists(RuntimeServices.Coerce(s3Path4, typeof(string)) as string)))
+					if (File.Exists((string)s3saved7))
 					{
 						sslot3e = 1;
 					}
@@ -312,9 +299,9 @@ public class mainmenuscript : MonoBehaviour
 	{
 		// This writes into /save without creating it. Only savetut and the slot files' own writers
 		// ensure that the folder exists.
-		StreamWriter streamWriter = new StreamWriter(RuntimeServices.op_Addition(Application.persistentDataPath, "/save/loadgame.txt"));
-		streamWriter.WriteLine(checked(RuntimeServices.op_Addition(RuntimeServices.op_Addition(string.Empty, slot), "\n")));
-		streamWriter.WriteLine(checked(RuntimeServices.op_Addition(RuntimeServices.op_Addition(string.Empty, loadg), "\n")));
+		StreamWriter streamWriter = new StreamWriter(Application.persistentDataPath + "/save/loadgame.txt");
+		streamWriter.WriteLine(slot + "\n");
+		streamWriter.WriteLine(loadg + "\n");
 		streamWriter.Flush();
 		streamWriter.Close();
 	}
@@ -326,12 +313,12 @@ public class mainmenuscript : MonoBehaviour
 	public void savetut()
 	{
 		// The directory is created first because StreamWriter does not create missing folders.
-		if (!Directory.Exists(RuntimeServices.op_Addition(Application.persistentDataPath, "/save")))
+		if (!Directory.Exists(Application.persistentDataPath + "/save"))
 		{
-			Directory.CreateDirectory(RuntimeServices.op_Addition(Application.persistentDataPath, "/save"));
+			Directory.CreateDirectory(Application.persistentDataPath + "/save");
 		}
-		StreamWriter streamWriter = new StreamWriter(RuntimeServices.op_Addition(Application.persistentDataPath, "/save/tutorialdone.txt"));
-		streamWriter.WriteLine(checked(RuntimeServices.op_Addition(RuntimeServices.op_Addition(string.Empty, tutorial), "\n")));
+		StreamWriter streamWriter = new StreamWriter(Application.persistentDataPath + "/save/tutorialdone.txt");
+		streamWriter.WriteLine(tutorial + "\n");
 		streamWriter.Flush();
 		streamWriter.Close();
 	}
@@ -342,10 +329,10 @@ public class mainmenuscript : MonoBehaviour
 	/// </summary>
 	public void loadtut()
 	{
-		StreamReader streamReader = File.OpenText(RuntimeServices.op_Addition(Application.persistentDataPath, "/save/tutorialdone.txt"));
+		StreamReader streamReader = File.OpenText(Application.persistentDataPath + "/save/tutorialdone.txt");
 		string text = streamReader.ReadToEnd();
 		streamReader.Close();
-		((IDisposable)streamReader).Dispose();
+		streamReader.Dispose();
 		// "\n"[0] is the newline character, so the split is on '\n'. A trailing '\r' would remain
 		// on the line.
 		string[] lines = text.Split("\n"[0]);
@@ -358,16 +345,16 @@ public class mainmenuscript : MonoBehaviour
 	/// </summary>
 	public void saves()
 	{
-		if (!Directory.Exists(RuntimeServices.op_Addition(Application.persistentDataPath, "/savetemp")))
+		if (!Directory.Exists(Application.persistentDataPath + "/savetemp"))
 		{
-			Directory.CreateDirectory(RuntimeServices.op_Addition(Application.persistentDataPath, "/savetemp"));
+			Directory.CreateDirectory(Application.persistentDataPath + "/savetemp");
 		}
-		StreamWriter streamWriter = new StreamWriter(RuntimeServices.op_Addition(Application.persistentDataPath, "/savetemp/menus.txt"));
-		streamWriter.WriteLine(checked(RuntimeServices.op_Addition(RuntimeServices.op_Addition(string.Empty, sun1t), "\n")));
-		streamWriter.WriteLine(checked(RuntimeServices.op_Addition(RuntimeServices.op_Addition(string.Empty, sun2t), "\n")));
-		streamWriter.WriteLine(checked(RuntimeServices.op_Addition(RuntimeServices.op_Addition(string.Empty, backgroundtype), "\n")));
+		StreamWriter streamWriter = new StreamWriter(Application.persistentDataPath + "/savetemp/menus.txt");
+		streamWriter.WriteLine(sun1t + "\n");
+		streamWriter.WriteLine(sun2t + "\n");
+		streamWriter.WriteLine(backgroundtype + "\n");
 		// binary is written even when it is 0, and sun2t is still written as its last value.
-		streamWriter.WriteLine(checked(RuntimeServices.op_Addition(RuntimeServices.op_Addition(string.Empty, binary), "\n")));
+		streamWriter.WriteLine(binary + "\n");
 		streamWriter.Flush();
 		streamWriter.Close();
 	}
