@@ -7,10 +7,6 @@ namespace Boo.Lang.Runtime
 {
     public static class RuntimeServices
     {
-        // Joins the two; null adds nothing.
-        public static string op_Addition(string lhs, string rhs) { return lhs + rhs; }
-        public static string op_Addition(string lhs, object rhs) { return lhs + rhs; }
-
         // null and false are false, numbers are true when not zero, anything else is true.
         public static bool ToBool(object value)
         {
