@@ -153,8 +153,8 @@ public class wfrigate : MonoBehaviour
     public virtual void Update()
     {
         planetbehave homePlanet;
-        wfrigate fscript;
-        fighterb fscript2;
+        wfrigate frigateScript;
+        fighterb fighterScript;
         LineRenderer line;
         planetbehave targetPlanet;
         planetbehave asteroid;
@@ -222,11 +222,11 @@ public class wfrigate : MonoBehaviour
         // side.
         if (fighter2)
         {
-            fscript2 = (fighterb)fighter2.GetComponent("fighterb");
-            fscript2.intel = intel;
-            fscript2.homeship = self;
-            fscript2.tcolor = tcolor;
-            fscript2.enemy = enemy;
+            fighterScript = (fighterb)fighter2.GetComponent("fighterb");
+            fighterScript.intel = intel;
+            fighterScript.homeship = self;
+            fighterScript.tcolor = tcolor;
+            fighterScript.enemy = enemy;
         }
         if (nearestfrigate && hplanet)
         {
@@ -251,14 +251,14 @@ public class wfrigate : MonoBehaviour
                     firetime = 0;
                     if (nearestfrigate.GetComponent("wfrigate"))
                     {
-                        fscript = (wfrigate)nearestfrigate.GetComponent("wfrigate");
-                        fscript.health -= 20 * intel;
+                        frigateScript = (wfrigate)nearestfrigate.GetComponent("wfrigate");
+                        frigateScript.health -= 20 * intel;
                     }
                     else
                         if (nearestfrigate.GetComponent("fighterb"))
                         {
-                            fscript2 = (fighterb)nearestfrigate.GetComponent("fighterb");
-                            fscript2.health -= 2 * intel;
+                            fighterScript = (fighterb)nearestfrigate.GetComponent("fighterb");
+                            fighterScript.health -= 2 * intel;
                         }
                 }
                 // fight allows one live fighter: it drops to 0 on launch and resets only after
